@@ -1,0 +1,13 @@
+namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
+{
+    /// <summary>
+    /// Sub-category under storage category
+    /// </summary>
+    public enum StorageSubCategory : int
+    {
+        /// <summary>
+        /// NAS
+        /// </summary>
+        NAS = 1
+    }
+}

@@ -1,0 +1,50 @@
+using System.Windows;
+using System.Windows.Controls;
+using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
+
+namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
+{
+
+    /// <summary>
+    /// Interaction logic for SyncLoginDialogContent.xaml
+    /// </summary>
+    public partial class SyncLoginDialogContent : DockPanel, IDialogContents
+    {
+        public SyncLoginDialogContent()
+        {
+            InitializeComponent();
+        }
+
+        public SyncSecurityViewModel ViewModel
+        {
+            // Null when the DataContext is unset or is not a SyncSecurityViewModel, so callers
+            // must check before use.
+            get { return DataContext as SyncSecurityViewModel; }
+        }
+        /// <summary>
+        /// Check if the content is valid to close the dialog.
+        /// </summary>
+        public bool IsBtn1Valid()
+        {
+            // Always true: this content never blocks any of the three buttons from closing the
+            // dialog.
+            return true;
+        }
+        public bool IsBtn2Valid()
+        {
+            return true;
+        }
+        public bool IsBtn3Valid()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// False leaves the first button enabled when the dialog opens.
+        /// </summary>
+        public bool DisableBtn1AtLaunch()
+        {
+            return false;
+        }
+    }
+}
