@@ -1,13 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using System.Windows.Interactivity;
 using sc = System.ComponentModel;
-using Microsoft.Expression.Controls.Primitives;
-using Microsoft.Windows.Design.Interaction;
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
 using Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs; 
-using Intel.Wireless.ComputeContinuum.Dashboard.View.Infrastructure;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.View
 {

@@ -17,7 +17,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         /// </summary>
         /// <param name="service">Service that this event is about.</param>
         /// <param name="status">New connection status of this service.</param>
-        public ConnectionStatusChangedEventArgs(Service service, Enum_ConnectionStatus status)
+        public ConnectionStatusChangedEventArgs(MiniDashboardLib.Service service, Enum_ConnectionStatus status)
         {
             // Both values are fixed at construction and have private setters, so every handler
             // sees the same service and status for one raised event.
@@ -28,7 +28,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         /// <summary>
         /// Say which service this change is about.
         /// </summary>
-        public Service ChangedService { get; private set; }
+        public MiniDashboardLib.Service ChangedService { get; private set; }
         /// <summary>
         /// The new connection status of the service.
         /// </summary>

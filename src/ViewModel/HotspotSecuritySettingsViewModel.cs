@@ -2,9 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using System.Windows;
 using MiniDashboardLib;
-using Intel.Wireless.ComputeContinuum.MiniDashboardLib.Custom_Log_Interface;
-using Intel.Wireless.ComputeContinuum.Dashboard;
-using Intel.Wireless.ComputeContinuum.Dashboard.Utils;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
 {

@@ -4,7 +4,6 @@ using System.Windows.Threading;
 using Intel.Wireless.ComputeContinuum.Dashboard.Common;
 using Intel.Wireless.ComputeContinuum.Dashboard.Interface;
 using Intel.Wireless.ComputeContinuum.Dashboard.Model;
-using Intel.Wireless.ComputeContinuum.Common;
 using Microsoft.Win32;
 using MiniDashboardLib;
 

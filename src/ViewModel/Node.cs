@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Controls;
-using Intel.Wireless.ComputeContinuum.Dashboard.Helpers;
 using Intel.Wireless.ComputeContinuum.Dashboard.Model;
 using System.Windows;
 

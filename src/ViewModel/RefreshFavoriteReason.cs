@@ -1,5 +1,4 @@
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
-using MiniDashboardLib;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
 {

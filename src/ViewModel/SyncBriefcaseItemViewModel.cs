@@ -1,6 +1,5 @@
 using System.IO;
 using System.Windows.Media.Imaging;
-using Intel.FileSync;
 using Intel.Wireless.ComputeContinuum.Dashboard.Common;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel

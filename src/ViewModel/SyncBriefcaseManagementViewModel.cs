@@ -120,7 +120,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         {
             // Paths are the identity used for saving, so two entries with the same path count as
             // one here.
-            var existingPaths = BriefcaseItems.Select((item) => item.Path).ToHashSet<string>();
+            var existingPaths = EnumerableEx.ToHashSet(BriefcaseItems.Select((item) => item.Path));
 
             Briefcase briefcase;
             if (briefcaseVM.Briefcase != null)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Intel.FileSync;
-using Intel.Client.Framework;
 using System.Windows.Threading;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel

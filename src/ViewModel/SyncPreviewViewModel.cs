@@ -8,10 +8,8 @@ using System.Threading;
 using Intel.FileSync;
 using Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs;
 using Intel.Wireless.ComputeContinuum.Dashboard.Properties;
-using Intel.Wireless.ComputeContinuum.Dashboard.BLL;
 using System.IO;
 using Intel.Wireless.ComputeContinuum.Dashboard.View;
-using MiniDashboardLib;
 using System.Net;
 using System.Net.Sockets;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Intel.Wireless.ComputeContinuum.AirKonnect.MACLayer.Exchange;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
 {

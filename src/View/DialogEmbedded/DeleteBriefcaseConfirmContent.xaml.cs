@@ -18,9 +18,15 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
         public DeleteBriefcaseConfirmContent()
         {
             this.InitializeComponent();
+            this.DialogHelpTopic = HelpTopicsEnum.Default;
         }
 
         #region IDialogContents Members
+
+        /// <summary>
+        /// The help topic F1 and the help button open for this content.
+        /// </summary>
+        public HelpTopicsEnum DialogHelpTopic { get; set; }
 
         /// <summary>
         /// Every button is always valid; these members are virtual so a subclass can add checks.

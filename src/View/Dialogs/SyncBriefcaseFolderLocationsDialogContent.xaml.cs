@@ -23,9 +23,15 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         {
             fbd = new System.Windows.Forms.FolderBrowserDialog();
             InitializeComponent();
+            DialogHelpTopic = HelpTopicsEnum.Default;
         }
 
         #region IDialogContents Members
+
+        /// <summary>
+        /// The help topic F1 and the help button open for this content.
+        /// </summary>
+        public HelpTopicsEnum DialogHelpTopic { get; set; }
 
         /// <summary>
         /// Every button is always valid and enabled at launch.

@@ -12,7 +12,13 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         public SyncInvitationDialogContent()
         {
             InitializeComponent();
+            DialogHelpTopic = HelpTopicsEnum.Dialog_Invitation;
         }
+
+        /// <summary>
+        /// The help topic F1 and the help button open for this content.
+        /// </summary>
+        public HelpTopicsEnum DialogHelpTopic { get; set; }
 
         /// <summary>
         /// All three buttons are always valid, and button 1 starts enabled.

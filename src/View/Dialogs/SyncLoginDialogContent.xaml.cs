@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using Intel.Wireless.ComputeContinuum.Dashboard.Common;
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
@@ -13,6 +14,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         public SyncLoginDialogContent()
         {
             InitializeComponent();
+            DialogHelpTopic = HelpTopicsEnum.Default;
         }
 
         public SyncSecurityViewModel ViewModel
@@ -21,6 +23,11 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
             // must check before use.
             get { return DataContext as SyncSecurityViewModel; }
         }
+        /// <summary>
+        /// The help topic F1 and the help button open for this content.
+        /// </summary>
+        public HelpTopicsEnum DialogHelpTopic { get; set; }
+
         /// <summary>
         /// Check if the content is valid to close the dialog.
         /// </summary>

@@ -4,10 +4,8 @@ using Intel.Wireless.ComputeContinuum.Dashboard.Properties;
 using Intel.Wireless.ComputeContinuum.Dashboard.Common;
 using System.Windows.Input;
 using System.Collections.Generic;
-using Intel.Wireless.ComputeContinuum.Dashboard.FilteredItemsSelector;
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
 using Intel.FileSync;
-using Intel.Wireless.Communications.Utilities;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
 {
