@@ -166,7 +166,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Database
                     img.UriSource = new Uri ("pack://application:,,,/CCDash;component/Images/Emoticons/Emoticon_Tongue.png", UriKind.RelativeOrAbsolute);
                     break;
                 case EmoticonCategory.AngryFace:
-                    img.UriSource = new Uri ("pack://application:,,,/CCDash;component/Images/Emoticons/Emoticon_Happy.png", UriKind.RelativeOrAbsolute);
+                    img.UriSource = new Uri ("pack://application:,,,/CCDash;component/Images/Emoticons/Emoticon_Angry.png", UriKind.RelativeOrAbsolute);
                     break;
                 default:
                     break;

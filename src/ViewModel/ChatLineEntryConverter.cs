@@ -47,7 +47,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
 
                 TextBlock prefixTime = GenerateTextBlock(currentLine.TextColor);
                 prefixTime.Text = string.Format(Application.Current.FindResource("MainUI_Chat_ChatLinePrefix2") as string,
-                                                DateTime.Now.ToString("h:mm tt"));
+                                                currentLine.TimeStamp.ToString("h:mm tt"));
                 prefixTime.Foreground = new SolidColorBrush(Colors.DarkGray);
                 mainTextBlock.Inlines.Add(prefixTime);
 
@@ -99,10 +99,10 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
                                 emoticonImage.MaxHeight = 16;
                                 emoticonImage.MaxWidth = 16;
                                 mainTextBlock.Inlines.Add(emoticonImage);
-                                // i now points just past the code, so the 3-character check below
-                                // starts there. The loop's ++i then moves one further before the
-                                // next check.
-                                i += 2;
+                                // i now points at the code's last character, so the loop's ++i
+                                // moves just past it before the next check.
+                                i += 1;
+                                continue;
                             }
                         }
                         if (i + 3 <= message.Length)
@@ -128,7 +128,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
                                 emoticonImage.MaxHeight = 16;
                                 emoticonImage.MaxWidth = 16;
                                 mainTextBlock.Inlines.Add(emoticonImage);
-                                i += 3;
+                                i += 2;
                             }
                         }
                     }

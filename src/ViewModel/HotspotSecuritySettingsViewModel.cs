@@ -118,7 +118,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
             }
 
             var wSSIDWithoutDirectHeader = Regex.Replace(ssid, DIRECT_PREFIX_PATTERN, "", RegexOptions.IgnoreCase);
-            _directPrefix = ssid.Replace(wSSIDWithoutDirectHeader, "");
+            _directPrefix = ssid.Substring(0, ssid.Length - wSSIDWithoutDirectHeader.Length);
             
             return wSSIDWithoutDirectHeader;
         }

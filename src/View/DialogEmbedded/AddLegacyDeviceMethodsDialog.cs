@@ -24,10 +24,10 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
         #endregion
         #region Class Properties
         /// <summary>
-        /// This is never initialized here, so it holds Manual, the enum's zero value, until a
-        /// button sets it. That includes a dialog closed without any choice.
+        /// Holds Unknown until a button sets it, so a dialog closed without any choice reads as
+        /// Unknown.
         /// </summary>
-        public AddLegacyDeviceMethod SelectedMethod { get; set; }
+        public AddLegacyDeviceMethod SelectedMethod { get; set; } = AddLegacyDeviceMethod.Unknown;
         private AddLegacyDeviceMethodsContent _content;
         #endregion
 

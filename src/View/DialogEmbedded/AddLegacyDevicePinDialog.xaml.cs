@@ -43,8 +43,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
 
         private void AddLegacyDevicePinDialog_Closed(object sender, EventArgs e)
         {
-            // This calls Close again from inside the Closed event.
-            Close();
+            CleanUp();
         }
 
         private void AddLegacyDevicePinDialog_Loaded(object sender, RoutedEventArgs e)
@@ -66,8 +65,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
 
             _content.textboxPIN.KeyDown += new KeyEventHandler(textboxPIN_KeyDown);
             
-            // The subscription to the service event is made on Load and removed in CleanUp, so any
-            // path that closes the dialog without calling CleanUp keeps this dialog subscribed.
+            // The subscription to the service event is made on Load and removed in CleanUp, which
+            // also runs when the dialog closes.
             App.ServiceController.AddingLegacyDeviceConnectionStatusChangedEvent += new AddingLegacyDeviceConnectionStatusChangedDelegate(ServiceController_AddingLegacyDeviceConnectionStatusChangedEvent);
             
         }

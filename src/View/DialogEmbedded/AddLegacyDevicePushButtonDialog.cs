@@ -70,12 +70,13 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
         }
 
         /// <summary>
-        /// Resets the visuals to searching only; it does not start a new connection request.
+        /// Resets the visuals to searching and starts a new connection request.
         /// </summary>
         public void TryAgain()
         {
             _content.gridConnectionStatusFailed.Visibility = Visibility.Hidden;
             _content.gridSearching.Visibility = Visibility.Visible;
+            App.ServiceController.ConnectLegacyDeviceViaPushButton();
         }
 
         public void GotoNearbyDevices()
