@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows;
@@ -254,6 +255,29 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
             /// No folder value supplied
             /// </summary>
             NotSpecified
+        }
+
+        /// <summary>
+        /// Checks a WPS PIN: 4 digits, or 8 digits whose last digit is the checksum of the first seven.
+        /// </summary>
+        /// <param name="pin">The PIN the user typed.</param>
+        /// <returns>true if the PIN is valid.</returns>
+        public static bool IsValidWpsPin(string pin)
+        {
+            if (pin == null || !(pin.Length == 4 || pin.Length == 8) || !pin.All(c => c >= '0' && c <= '9'))
+            {
+                return false;
+            }
+            if (pin.Length == 4)
+            {
+                return true;
+            }
+            int sum = 0;
+            for (int i = 0; i < 7; i++)
+            {
+                sum += (pin[i] - '0') * (i % 2 == 0 ? 3 : 1);
+            }
+            return (10 - sum % 10) % 10 == pin[7] - '0';
         }
 
         /// <summary>

@@ -160,8 +160,14 @@ namespace MiniDashboardLib
         public bool IsHotSpotEnabled { get; set; }
         public bool IsICSAvailable { get { return false; } }
         public bool IsICSEnabled { get; set; }
+        public bool IsWiMAXConnected { get { return false; } }
+        public bool IsLite { get { return false; } }
+        public bool IsConnecting { get; private set; }
         public string AdvertisedName { get; set; }
         public Device LocalDevice { get; private set; }
+
+        /// <summary>The number of devices with a link open; every link fails here, so none.</summary>
+        public int ConnectedDeviceCount { get { return 0; } }
 
         /// <summary>Raised when a scan ends, with the devices found.</summary>
         public event Action<List<Device>> ScanCompleted;
@@ -171,6 +177,9 @@ namespace MiniDashboardLib
 
         /// <summary>Raised when another device asks to open a service with this PC.</summary>
         public event Action<Service> ServiceRequested;
+
+        /// <summary>Raised when pairing with a device needs PINs: the device and this PC's PIN to show.</summary>
+        public event Action<Device, string> PairingPinRequested;
 
         /// <summary>Raised when a legacy-device connect ends: true when a device joined the hotspot.</summary>
         public event Action<bool> LegacyDeviceConnectCompleted;
@@ -193,8 +202,10 @@ namespace MiniDashboardLib
         public Service Connect(Device device, Enum_ServiceType serviceType)
         {
             Service service = new Service(device, serviceType) { Status = Enum_ConnectionStatus.Connecting };
+            IsConnecting = true;
             Task.Run(() =>
             {
+                IsConnecting = false;
                 service.Status = Enum_ConnectionStatus.Failed;
                 ServiceStatusChanged?.Invoke(service, Enum_ConnectionStatus.Failed);
             });
@@ -215,6 +226,12 @@ namespace MiniDashboardLib
                 service.Close();
             }
             ServiceStatusChanged?.Invoke(service, service.Status);
+        }
+
+        /// <summary>Answers a pairing request with the PIN the other device shows, or null to refuse it.</summary>
+        public void SubmitPairingPin(Device device, string pin)
+        {
+            // No device is in reach, so nothing asks for a PIN and nothing waits for one.
         }
 
         public void ConnectLegacyDeviceViaPin(string pin)
