@@ -385,9 +385,9 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
       {
         return false;
       }
-      // A relative path has an empty root. A root of length 1 (a leading separator) is let
-      // through, but drive or UNC roots such as "C:\" are rejected.
-      if( Path.GetPathRoot( path ).Length > 1 )
+      // A relative path has an empty root. Any root, a leading separator as well as a drive or
+      // UNC root such as "C:\", is rejected.
+      if( Path.GetPathRoot( path ).Length > 0 )
       {
         return false;
       }
