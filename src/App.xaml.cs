@@ -7,6 +7,7 @@ using Intel.Wireless.ComputeContinuum.Dashboard.Interface;
 using Intel.Wireless.ComputeContinuum.Dashboard.Model;
 using Intel.Wireless.ComputeContinuum.Dashboard.Properties;
 using Intel.Wireless.ComputeContinuum.Dashboard.Service;
+using Intel.Wireless.ComputeContinuum.Dashboard.TestForms;
 using Intel.Wireless.ComputeContinuum.Dashboard.View;
 using Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs;
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
@@ -80,6 +81,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard
             DB = new DB();
             SyncManager = new SyncManager();
             Log.WriteToLog("CCDash started with device library " + Controller.Version, Enum_LogEntrySeverity.LogInfo);
+            TCF.Log("CCDash started with device library {0}", Controller.Version);
 
             HomeViewModel = new HomeViewModel();
             HomeView = new HomeView { DataContext = HomeViewModel };
@@ -112,6 +114,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard
         public static void LogException(Exception ex)
         {
             Log.WriteToLog(ex.ToString(), Enum_LogEntrySeverity.LogError);
+            TCF.Log("{0}", ex);
         }
     }
 }
