@@ -69,6 +69,30 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
         }
 
         #endregion
+        #region Methods
+        /// <summary>
+        /// Shows the method chooser modally, then the dialog of the chosen method. A chooser
+        /// closed without a choice (Unknown) opens nothing.
+        /// </summary>
+        public static void AddLegacyDevice()
+        {
+            AddLegacyDeviceMethodsDialog methodsDialog = new AddLegacyDeviceMethodsDialog();
+            methodsDialog.ShowDialog();
+
+            switch (methodsDialog.SelectedMethod)
+            {
+                case AddLegacyDeviceMethod.Pin:
+                    new AddLegacyDevicePinDialog().ShowDialog();
+                    break;
+                case AddLegacyDeviceMethod.PushButton:
+                    new AddLegacyDevicePushButtonDialog().ShowDialog();
+                    break;
+                case AddLegacyDeviceMethod.Manual:
+                    new AddLegacyDeviceManuallyDialog().ShowDialog();
+                    break;
+            }
+        }
+        #endregion
         #region Event Handler
         private void buttonManual_Click(object sender, RoutedEventArgs e)
         {
