@@ -72,6 +72,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard
             Controller = new MiniDashboardController();
             PanLibrary = new PanLibraryWrapper(Controller);
             DataStore = new DataStore(Controller, PanLibrary);
+            ServiceController = new ServiceController(Controller);
             Favorites = new FavoritesManager(Settings.Default.Favorites, data =>
             {
                 Settings.Default.Favorites = data;
