@@ -130,7 +130,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
             }
             else
             {
-                return;
+                window = new FileTransferWindow(new FileTransferService(changedService), dvm, isInvitor);
             }
             windowServices[window] = changedService;
             ActiveServiceWindows.Add(window);
