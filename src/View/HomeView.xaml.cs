@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Controls;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.View
 {
@@ -29,6 +30,28 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
         public double RatioHeight
         {
             get { return ActualHeight > 0 ? ActualHeight / DesignHeight : 1; }
+        }
+
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            GlassHelper.EnableBlurBehindWindow(DeviceTabs, this);
+        }
+
+        private void OnSearchTextChanged(object sender, TextChangedEventArgs e)
+        {
+            App.HomeViewModel.ApplyFilter("SearchString", TB_Search.Text);
+        }
+
+        private void OnAddLegacyDeviceClicked(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void OnOptionsClicked(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void OnAboutClicked(object sender, RoutedEventArgs e)
+        {
         }
     }
 }

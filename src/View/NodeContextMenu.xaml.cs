@@ -2,6 +2,8 @@
 
 using System.Windows;
 using System.Windows.Controls;
+using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
+using MiniDashboardLib;
 
 #endregion
 
@@ -14,6 +16,14 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
             InitializeComponent();
         }
 
+        /// <summary>
+        /// Gets the node the menu was opened on.
+        /// </summary>
+        private Node Node
+        {
+            get { return DataContext as Node; }
+        }
+
         private void ContextMenu_Loaded(object sender, RoutedEventArgs e)
         {
             // Scales a 230-unit base size by the home view's ratios, so a ratio of 1.5 gives 345.
@@ -21,5 +31,43 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
             Width = 230 * App.HomeView.RatioWidth;
             Height = 230 * App.HomeView.RatioHeight;
         }
+
+        private void ContextMenu_Opened(object sender, RoutedEventArgs e)
+        {
+            DataContext = ((FrameworkElement)PlacementTarget).DataContext;
+            DeviceNode device = Node as DeviceNode;
+            if (device != null)
+            {
+                MI_Favorite.Header = App.Favorites.IsFavorite(device.Device.CCDeviceUID) ? "Remove from Favorites" : "Add to Favorites";
+            }
+        }
+
+        #region DeviceMenu
+
+        private void OnChatClicked(object sender, RoutedEventArgs e)
+        {
+            App.ServiceController.Connect(Node.DVM, Enum_ServiceType.Chat);
+        }
+
+        private void OnSendFilesClicked(object sender, RoutedEventArgs e)
+        {
+            App.ServiceController.Connect(Node.DVM, Enum_ServiceType.FileTransfer);
+        }
+
+        private void OnFavoriteClicked(object sender, RoutedEventArgs e)
+        {
+            App.Favorites.ToggleFavorite((DeviceNode)Node);
+        }
+
+        #endregion
+
+        #region CategoryFolderMenu and FavoriteFolderMenu
+
+        private void OnOpenFolderClicked(object sender, RoutedEventArgs e)
+        {
+            App.HomeViewModel.OpenFolder(Node);
+        }
+
+        #endregion
     }
 }

@@ -12,7 +12,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
         public NodeView()
         {
             // Builds the XAML tree; TheContextMenu and TheDeviceNode stay null until this runs.
-            // Both share one Grid cell, and the device node, declared later, draws above the menu.
+            // The menu is this control's ContextMenu and takes the node from its DataContext.
             this.InitializeComponent();
         }
     }

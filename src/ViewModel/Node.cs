@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Controls;
 using Intel.Wireless.ComputeContinuum.Dashboard.Model;
@@ -30,6 +31,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel {
         public override string DisplayName { get { return DVM.DisplayName; } }
         public CCDevice Device { get { return DVM.Device; } }
         internal IEnumerable<int> BelongsToFavoriteFolders { get; private set; }
+        /// <summary>Gets the number of favourite folders the device belongs to, for the tile's tooltip.</summary>
+        public int FavoriteFolderCount { get { return BelongsToFavoriteFolders.Count(); } }
     }
 
     public sealed class CategoryFolderNode : Node {
