@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.View
 {
@@ -44,6 +45,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
 
         private void OnAddLegacyDeviceClicked(object sender, RoutedEventArgs e)
         {
+            AddLegacyDeviceMethodsDialog.AddLegacyDevice();
         }
 
         private void OnOptionsClicked(object sender, RoutedEventArgs e)
