@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Intel.Wireless.ComputeContinuum.Dashboard.Interface;
+using Intel.Wireless.ComputeContinuum.Dashboard.Properties;
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
 using MiniDashboardLib;
 
@@ -11,6 +12,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
     /// <summary>
     /// The device data over the device library: the devices the scans find, the local device,
     /// the links and the hotspot profile. Events are raised on the thread that created the store.
+    /// The devices the user blocked and the names the user gave devices are kept in the user's settings.
     /// </summary>
     public class DataStore : IDataStore
     {
@@ -18,6 +20,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
         private readonly SynchronizationContext context;
         private readonly Dictionary<string, NodeViewModel> devices = new Dictionary<string, NodeViewModel>();
         private readonly List<MiniDashboardLib.Service> connections = new List<MiniDashboardLib.Service>();
+        private readonly HashSet<string> blockedDevices;
+        private readonly Dictionary<string, string> deviceNames = new Dictionary<string, string>();
         private Profile hotSpotProfile;
         private Profile backupHotSpotProfile;
         private Node localDeviceNode;
@@ -29,6 +33,12 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
         {
             this.controller = controller;
             context = SynchronizationContext.Current;
+            blockedDevices = new HashSet<string>(SplitLines(Settings.Default.BlockedDevices));
+            foreach (string pair in SplitLines(Settings.Default.DeviceNames))
+            {
+                int i = pair.IndexOf('=');
+                deviceNames[pair.Substring(0, i)] = pair.Substring(i + 1);
+            }
             LocalDevice = new NodeViewModel(new CCDevice(controller.LocalDevice, true));
             controller.ScanCompleted += found => Raise(() => OnScanCompleted(found));
             controller.ServiceStatusChanged += (service, status) => Raise(() => OnServiceStatusChanged(service, status));
@@ -116,13 +126,66 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
         }
 
         /// <summary>
-        /// Keeps the devices of a finished scan: new ones are added, known ones refreshed, and the
-        /// ones no longer found are dropped.
+        /// Blocks a device: it leaves the device list now and later scans leave it out.
         /// </summary>
-        private void OnScanCompleted(List<Device> found)
+        /// <param name="ccDeviceUID">The unique id of the device.</param>
+        public void BlockDevice(string ccDeviceUID)
+        {
+            NodeViewModel dvm;
+            blockedDevices.Add(ccDeviceUID);
+            Settings.Default.BlockedDevices = string.Join("\n", blockedDevices);
+            Settings.Default.Save();
+            if (devices.TryGetValue(ccDeviceUID, out dvm))
+            {
+                dvm.IsAvailable = false;
+                devices.Remove(ccDeviceUID);
+                DeviceListChangedEvent?.Invoke(this, new DeviceListChangedEventArgs(new List<string>(), new List<string>(), new List<string> { ccDeviceUID }));
+            }
+        }
+
+        /// <summary>
+        /// Gives a device the name shown on its tile, or gives it back its own name.
+        /// </summary>
+        /// <param name="ccDeviceUID">The unique id of the device.</param>
+        /// <param name="name">The new name, or null for the device's own name.</param>
+        public void RenameDevice(string ccDeviceUID, string name)
+        {
+            NodeViewModel dvm;
+            if (name == null)
+            {
+                deviceNames.Remove(ccDeviceUID);
+            }
+            else
+            {
+                deviceNames[ccDeviceUID] = name;
+            }
+            Settings.Default.DeviceNames = string.Join("\n", deviceNames.Select(p => p.Key + "=" + p.Value));
+            Settings.Default.Save();
+            if (devices.TryGetValue(ccDeviceUID, out dvm))
+            {
+                dvm.CustomName = name;
+                dvm.Refresh();
+            }
+        }
+
+        /// <summary>
+        /// Gets the name the user gave a device, or null when it has none.
+        /// </summary>
+        /// <param name="ccDeviceUID">The unique id of the device.</param>
+        public string GetDeviceName(string ccDeviceUID)
+        {
+            string name;
+            return deviceNames.TryGetValue(ccDeviceUID, out name) ? name : null;
+        }
+
+        /// <summary>
+        /// Keeps the devices of a finished scan: new ones are added, known ones refreshed, and the
+        /// ones no longer found are dropped. Blocked devices are left out.
+        /// </summary>
+        internal void OnScanCompleted(List<Device> found)
         {
             List<string> added = new List<string>(), changed = new List<string>();
-            foreach (Device device in found)
+            foreach (Device device in found.Where(d => !blockedDevices.Contains(d.DeviceUID)))
             {
                 NodeViewModel dvm;
                 if (devices.TryGetValue(device.DeviceUID, out dvm) && dvm.Device.MiniDashDevice == device)
@@ -132,7 +195,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
                 }
                 else
                 {
-                    devices[device.DeviceUID] = new NodeViewModel(new CCDevice(device, false));
+                    devices[device.DeviceUID] = new NodeViewModel(new CCDevice(device, false)) { CustomName = GetDeviceName(device.DeviceUID) };
                     (dvm == null ? added : changed).Add(device.DeviceUID);
                 }
             }
@@ -159,6 +222,11 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
                 FindDevice(service.RemoteDevice)?.Refresh();
             }
             ConnectionStatusChangedEvent?.Invoke(this, new ConnectionStatusChangedEventArgs(service, status));
+        }
+
+        private static string[] SplitLines(string text)
+        {
+            return text.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         private void Raise(Action action)

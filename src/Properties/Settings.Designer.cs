@@ -119,5 +119,21 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Properties
             get { return ((string)(this["DontShowAgain"])); }
             set { this["DontShowAgain"] = value; }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string BlockedDevices
+        {
+            get { return ((string)(this["BlockedDevices"])); }
+            set { this["BlockedDevices"] = value; }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string DeviceNames
+        {
+            get { return ((string)(this["DeviceNames"])); }
+            set { this["DeviceNames"] = value; }
+        }
     }
 }

@@ -28,11 +28,16 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         public CCDevice Device { get; private set; }
 
         /// <summary>
+        /// Gets or sets the name the user gave the device, or null for the device's own name.
+        /// </summary>
+        public string CustomName { get; set; }
+
+        /// <summary>
         /// Gets the name shown on the tile.
         /// </summary>
         public string DisplayName
         {
-            get { return Device == null ? string.Empty : Device.MiniDashDevice.Name; }
+            get { return Device == null ? string.Empty : CustomName ?? Device.MiniDashDevice.Name; }
         }
 
         /// <summary>
