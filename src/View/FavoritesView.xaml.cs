@@ -83,6 +83,14 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
             App.HomeViewModel.ApplyFilterCommand.Execute(new object[] { "IncludeOfflineFavorites", true });
         }
 
+        /// <summary>
+        /// Opens the Add Group dialog; the Click handler of BTN_FavDevices_AddGroup.
+        /// </summary>
+        private void OnAddGroupClicked(object sender, RoutedEventArgs e)
+        {
+            Dialogs.DialogLauncher.AddGroup();
+        }
+
         private void ZCFavoriteNodes_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // The scroller is looked up through the main window's visual tree, not through the

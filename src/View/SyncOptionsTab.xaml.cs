@@ -9,7 +9,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
     public partial class SyncOptionsTab : TabItem
     {
         /// <summary>
-        /// Only loads the XAML. The tab itself has no content.
+        /// Only loads the XAML. Its two check boxes bind to a SyncGlobalOptionsViewModel set as
+        /// the DataContext.
         /// </summary>
         public SyncOptionsTab()
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Intel.Wireless.ComputeContinuum.Dashboard.Model;
+using Intel.Wireless.ComputeContinuum.Dashboard.Properties;
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
 using MiniDashboardLib;
 using Xunit;
@@ -24,6 +25,7 @@ namespace CCDash.Tests
         [Fact]
         public void BlockedDevice_LeavesTheListAtOnce_AndLaterScansOfAnyStore()
         {
+            string blocked = Settings.Default.BlockedDevices;
             DataStore store = NewStore();
             Device a = NewDevice("A"), b = NewDevice("B");
             store.OnScanCompleted(new List<Device> { a, b });
@@ -39,6 +41,8 @@ namespace CCDash.Tests
             DataStore later = NewStore();
             later.OnScanCompleted(new List<Device> { a, b });
             Assert.Equal(new[] { "B" }, later.AllDevices.Select(d => d.DisplayName));
+            Settings.Default.BlockedDevices = blocked;
+            Settings.Default.Save();
         }
 
         [Fact]

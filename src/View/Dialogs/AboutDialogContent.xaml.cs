@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using Intel.Wireless.ComputeContinuum.Dashboard.Common;
@@ -7,9 +8,15 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
 	public partial class AboutDialogContent : DockPanel, IDialogContents
 	{
 		#region Constructor
+		/// <summary>
+		/// Shows the program's name and the version of its assembly.
+		/// </summary>
 		public AboutDialogContent()
 		{
 			InitializeComponent();
+			AssemblyName assemblyName = Assembly.GetExecutingAssembly().GetName();
+			ProgramName.Text = assemblyName.Name;
+			VersionText.Text = "Version " + assemblyName.Version;
 			Loaded += OnAboutDialogLoaded;
 			DialogHelpTopic = HelpTopicsEnum.Default;
 		}

@@ -15,7 +15,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
     {
         #region Data
         /// <summary>
-        /// Each button type starts as NONE, which leaves its button without text, and DialogResult
+        /// Each button type starts as NONE, which collapses its button, and DialogResult
         /// stays NONE until a button or the close button sets it.
         /// </summary>
         private DialogButtonType _button1Type = DialogButtonType.NONE;
@@ -66,8 +66,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
             // Hide Buttons if there are no buttons to show
             if ((_button1Type == DialogButtonType.NONE) && (_button2Type == DialogButtonType.NONE) && (_button3Type == DialogButtonType.NONE))
             {
-                // The panel is collapsed only when all three buttons are NONE; a single NONE
-                // button among others still shows, with no text.
+                // The panel is collapsed when all three buttons are NONE; a single NONE button
+                // among others is collapsed by SetButtonText.
                 ButtonStackPanel.Visibility = Visibility.Collapsed;
             }
 
@@ -300,8 +300,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         void SetButtonText(Button btn, DialogButtonType btnType)
         {
             // Each known type loads a localized string from application resources, and
-            // FindResource throws if the key is missing; NONE and any unlisted type leave the
-            // button blank.
+            // FindResource throws if the key is missing; NONE and any unlisted type collapse the
+            // button.
             switch (btnType)
             {
                 case DialogButtonType.Ok:
@@ -354,6 +354,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
 
                 default:
                     btn.Content = null;
+                    btn.Visibility = Visibility.Collapsed;
                     break;
             }
         }

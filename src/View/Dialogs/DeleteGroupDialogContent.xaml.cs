@@ -10,7 +10,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
     public class DeleteGroupDialogViewModel
     {
         /// <summary>
-        /// The node the dialog acts on. Nothing here sets it.
+        /// The node the dialog acts on.
         /// </summary>
         public Node TheNode { get; set; }
     }
@@ -26,7 +26,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         public DeleteGroupDialogContent () 
             : base ()
         {
-            // The keep or delete choice lives in the two XAML radio buttons. Neither is checked at
+            // The keep or delete choice lives in the two XAML radio buttons; keep is checked at
             // launch.
             InitializeComponent ();
 

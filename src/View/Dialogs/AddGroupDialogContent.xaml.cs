@@ -1,0 +1,59 @@
+using System.Windows;
+using System.Windows.Controls;
+using Intel.Wireless.ComputeContinuum.Dashboard.Common;
+
+namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
+{
+    /// <summary>
+    /// Asks for the name of a new favourites group; its DataContext is an AddGroupDialogViewModel.
+    /// </summary>
+    public partial class AddGroupDialogContent : DockPanel, IDialogContents
+    {
+        public AddGroupDialogContent()
+        {
+            InitializeComponent();
+            DialogHelpTopic = HelpTopicsEnum.Dialog_AddFolder;
+            Loaded += (s, e) => NameBox.Focus();
+        }
+
+        /// <summary>
+        /// The help topic F1 and the help button open for this content.
+        /// </summary>
+        public HelpTopicsEnum DialogHelpTopic { get; set; }
+
+        /// <summary>
+        /// The button is valid once a name that is not only blanks is typed.
+        /// </summary>
+        public bool IsBtn1Valid()
+        {
+            return !string.IsNullOrWhiteSpace(NameBox.Text);
+        }
+
+        public bool IsBtn2Valid()
+        {
+            return true;
+        }
+
+        public bool IsBtn3Valid()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Add starts disabled, since the name box starts empty.
+        /// </summary>
+        public bool DisableBtn1AtLaunch()
+        {
+            return true;
+        }
+
+        private void OnNameChanged(object sender, TextChangedEventArgs e)
+        {
+            BaseDialog dialog = Window.GetWindow(this) as BaseDialog;
+            if (dialog != null)
+            {
+                dialog.BaseDialogBtn1.IsEnabled = IsBtn1Valid();
+            }
+        }
+    }
+}
