@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded;
+using Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.View
 {
@@ -50,10 +51,12 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
 
         private void OnOptionsClicked(object sender, RoutedEventArgs e)
         {
+            DialogLauncher.ShowOptions();
         }
 
         private void OnAboutClicked(object sender, RoutedEventArgs e)
         {
+            DialogLauncher.ShowAbout();
         }
     }
 }

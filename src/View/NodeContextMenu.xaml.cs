@@ -2,6 +2,7 @@
 
 using System.Windows;
 using System.Windows.Controls;
+using Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs;
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
 using MiniDashboardLib;
 
@@ -59,6 +60,25 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
             App.Favorites.ToggleFavorite((DeviceNode)Node);
         }
 
+        private void OnRenameDeviceClicked(object sender, RoutedEventArgs e)
+        {
+            DialogLauncher.RenameDevice((DeviceNode)Node);
+        }
+
+        private void OnBlockDeviceClicked(object sender, RoutedEventArgs e)
+        {
+            DialogLauncher.BlockDevice((DeviceNode)Node);
+        }
+
+        #endregion
+
+        #region LocalDeviceMenu
+
+        private void OnSetComputerNameClicked(object sender, RoutedEventArgs e)
+        {
+            DialogLauncher.SetComputerName();
+        }
+
         #endregion
 
         #region CategoryFolderMenu and FavoriteFolderMenu
@@ -66,6 +86,16 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
         private void OnOpenFolderClicked(object sender, RoutedEventArgs e)
         {
             App.HomeViewModel.OpenFolder(Node);
+        }
+
+        private void OnRenameGroupClicked(object sender, RoutedEventArgs e)
+        {
+            DialogLauncher.RenameGroup((FavoriteFolderNode)Node);
+        }
+
+        private void OnDeleteGroupClicked(object sender, RoutedEventArgs e)
+        {
+            DialogLauncher.DeleteGroup((FavoriteFolderNode)Node);
         }
 
         #endregion

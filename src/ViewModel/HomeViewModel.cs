@@ -212,7 +212,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
                         continue;
                     }
                     Device device = new Device { DeviceUID = uid, Name = App.Favorites.GetFavoriteDeviceName(uid) };
-                    dvm = new NodeViewModel(new CCDevice(device, false)) { IsAvailable = false };
+                    dvm = new NodeViewModel(new CCDevice(device, false)) { IsAvailable = false, CustomName = ((DataStore)App.DataStore).GetDeviceName(uid) };
                 }
                 if (Matches(dvm))
                 {
