@@ -1,6 +1,8 @@
 using System;
+using System.Reflection;
 using Intel.Wireless.ComputeContinuum.Dashboard.Interface;
 using Intel.Wireless.ComputeContinuum.Dashboard.Properties;
+using Microsoft.Win32;
 using MiniDashboardLib;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
@@ -40,10 +42,28 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
             set { Settings.Default.FavoriteDevicesUponConnection = value; Settings.Default.Save(); }
         }
 
+        /// <summary>
+        /// Kept in the settings and in the user's Run key, which starts the program when the user signs in.
+        /// </summary>
         public bool RunThisApplicationAtStartup
         {
             get { return Settings.Default.RunThisApplicationAtStartup; }
-            set { Settings.Default.RunThisApplicationAtStartup = value; Settings.Default.Save(); }
+            set
+            {
+                Settings.Default.RunThisApplicationAtStartup = value;
+                Settings.Default.Save();
+                using (RegistryKey run = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"))
+                {
+                    if (value)
+                    {
+                        run.SetValue("CCDash", "\"" + Assembly.GetEntryAssembly().Location + "\"");
+                    }
+                    else
+                    {
+                        run.DeleteValue("CCDash", false);
+                    }
+                }
+            }
         }
 
         public bool IsDashboardLaunched
