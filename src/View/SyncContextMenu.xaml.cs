@@ -29,6 +29,20 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
       vm.UpdateBriefcases();
     }
 
+    /// <summary>
+    /// Starts a sync with the device: the preview window shows what will change, and its Start
+    /// goes on to the activity window.
+    /// </summary>
+    private void HandleStartSyncExecuted(object sender, System.Windows.Input.ExecutedRoutedEventArgs args)
+    {
+      SyncDeviceViewModel vm = args.Parameter as SyncDeviceViewModel;
+
+      Dialogs.SyncPreviewView previewDialog = new Dialogs.SyncPreviewView();
+      previewDialog.Owner = App.Current.MainWindow;
+      previewDialog.DataContext = new SyncPreviewViewModel(vm.DeviceViewModel, vm.SyncJob);
+      previewDialog.ShowDialog();
+    }
+
     private void HandleStartSyncCommandCanExecute(object sender, System.Windows.Input.CanExecuteRoutedEventArgs args)
     {
       SyncDeviceViewModel vm = args.Parameter as SyncDeviceViewModel;

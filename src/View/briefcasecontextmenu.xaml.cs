@@ -5,6 +5,7 @@ using System.Windows.Input;
 
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
 using Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs;
+using Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.View
 {
@@ -51,9 +52,25 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
             dialog.ShowDialog();
         }
 
+        /// <summary>
+        /// Deletes the briefcase once the user confirms it.
+        /// </summary>
         private void HandleDeleteCommandExecuted( Object sender, ExecutedRoutedEventArgs e )
         {
-            this.ViewModel.DeleteBriefcase();
+            DeleteBriefcaseConfirmContent dialogContent = new DeleteBriefcaseConfirmContent();
+            dialogContent.DataContext = this.ViewModel;
+            BaseDialog dialog = new BaseDialog( 
+                "Delete Briefcase", 
+                DialogButtonType.Delete, 
+                DialogButtonType.Cancel, 
+                DialogButtonType.NONE, 
+                dialogContent );
+            dialog.Owner = Application.Current.MainWindow;
+            dialog.ShowDialog();
+            if ( dialog.DialogResult == DialogButtonType.Delete )
+            {
+                this.ViewModel.DeleteBriefcase();
+            }
         }
 
         private void CommandBinding_CanExecute( Object sender, CanExecuteRoutedEventArgs e )

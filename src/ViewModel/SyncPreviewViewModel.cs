@@ -45,6 +45,23 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         private ManualResetEvent previewSync;
         private bool cancelSync;
 
+        /// <summary>
+        /// Takes the job of the device, listens for its Initialized and Preview events, and
+        /// starts it at once.
+        /// </summary>
+        public SyncPreviewViewModel(DeviceNode device, SyncJob job)
+        {
+            this.device = device;
+            this.syncJob = job;
+            this.initSync = new ManualResetEvent(false);
+            this.previewSync = new ManualResetEvent(false);
+            this.details = new List<SyncJobDetail>();
+            this.SyncJobDetails = new ObservableCollection<SyncItemTreeNode>();
+            this.syncJob.Initialized += syncJob_Initialized;
+            this.syncJob.Preview += syncJob_SyncJobPreview;
+            InitiateSync();
+        }
+
         private void syncJob_Initialized(object sender, SyncJobInitializedEventArgs e)
         {
             e.SyncJob.StartSync();
@@ -83,6 +100,9 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         }
         private void syncJob_SyncJobPreview(object source, SyncJobPreviewEventArgs args)
         {
+            // A job has one preview per run; the next run gets its own view model.
+            syncJob.Initialized -= syncJob_Initialized;
+            syncJob.Preview -= syncJob_SyncJobPreview;
             // These notifications fire before the error check so the panels also switch to the
             // error state when the preview failed.
             OnPropertyChanged("PreviewPendingMessageVisibility");
@@ -146,8 +166,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         }
 
         /// <summary>
-        /// details stays null until the first preview arrives, so these counts must not be read
-        /// before then.
+        /// details is empty until the preview arrives, so every count is 0 before then.
         /// </summary>
         public int TotalOperationsCount
         {
@@ -196,6 +215,16 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
                     i.Operation == SyncOperation.LEFT_TO_RIGHT_OVERWRITE || 
                     i.Operation == SyncOperation.RIGHT_TO_LEFT_OVERWRITE
                   );
+            }
+        }
+        /// <summary>
+        /// Items the job could not decide an operation for.
+        /// </summary>
+        public int ConflictsToResolveCount
+        {
+            get
+            {
+                return details.Count(i => i.Operation == SyncOperation.None);
             }
         }
         public int FilesToRenameCount

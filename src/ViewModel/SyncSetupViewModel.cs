@@ -122,7 +122,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
       this.DeviceViewModel.SyncJob.SyncDirection = this.SyncDirection;
       
       MasterSyncJob sj = this.DeviceViewModel.SyncJob;
-      foreach (Briefcase bc in sj.Briefcases)
+      foreach (Briefcase bc in sj.Briefcases.ToList())
       {
         sj.RemoveBriefcase(bc);
       }

@@ -1,6 +1,7 @@
 using Intel.FileSync;
 using Intel.Wireless.ComputeContinuum.Dashboard.Common;
 using Intel.Wireless.ComputeContinuum.Dashboard.Properties;
+using Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -57,6 +58,46 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
 
       // Loading briefcases here sets the pages and the empty message before the first binding.
       this.RefreshBriefcases();
+
+      // The library raises this on its own thread; the invitation is shown on the UI thread.
+      syncManager.SyncRequested += (sender, e) =>
+        Application.Current.Dispatcher.BeginInvoke(new Action(() => this.ShowSyncInvitation(e.SyncJob)));
+    }
+
+    /// <summary>
+    /// Answers a sync another PC offers. When sync security is set, the user logs in first. The
+    /// invitation lists the offered briefcases, whose folder locations the user picks; Accept
+    /// starts the job, any other answer cancels it.
+    /// </summary>
+    private void ShowSyncInvitation(SlaveSyncJob job)
+    {
+      if (this.syncManager.SyncUserName != null)
+      {
+        SyncLoginDialogContent login = new SyncLoginDialogContent();
+        login.DataContext = new SyncSecurityViewModel(this.syncManager);
+        BaseDialog loginDialog = new BaseDialog("Sync Login", DialogButtonType.Ok, DialogButtonType.Cancel, DialogButtonType.NONE, login);
+        loginDialog.Owner = Application.Current.MainWindow;
+        loginDialog.ShowDialog();
+        if (loginDialog.DialogResult != DialogButtonType.Ok)
+        {
+          job.CancelSync();
+          return;
+        }
+      }
+
+      SyncInvitationDialogContent content = new SyncInvitationDialogContent();
+      content.DataContext = new SyncInviteViewModel(job, job.Briefcases.ToList());
+      BaseDialog dialog = new BaseDialog("Sync Invitation", DialogButtonType.Accept, DialogButtonType.Decline, DialogButtonType.NONE, content);
+      dialog.Owner = Application.Current.MainWindow;
+      dialog.ShowDialog();
+      if (dialog.DialogResult == DialogButtonType.Accept)
+      {
+        job.StartSync();
+      }
+      else
+      {
+        job.CancelSync();
+      }
     }
 
     /// <summary>

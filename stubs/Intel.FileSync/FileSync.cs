@@ -1,9 +1,10 @@
 // Stand-in for Intel.FileSync, the briefcase sync library. The local part is real: briefcases
 // (a name and items with a local path and a folder flag) and the sync job kept per device UID
 // (its direction and briefcases) are stored in a file under the user's application data, and
-// Register records the user there. The remote part is plain: InitiateSync can't reach another PC
-// here, so it raises Initialized, then Preview with Error set, and the job ends Failed. Only the
-// members that CCDash calls are here.
+// Register and SetCredentials record the user and the sync security (a user name and a password
+// hash) there. The remote part is plain: InitiateSync can't reach another PC here, so it raises
+// Initialized, then Preview with Error set, and the job ends Failed; no PC offers a sync, so
+// SyncRequested is never raised. Only the members that CCDash calls are here.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -223,6 +224,13 @@ namespace Intel.FileSync
     /// <summary>The side that answers a sync another PC started.</summary>
     public class SlaveSyncJob : SyncJob
     {
+        internal SlaveSyncJob(IEnumerable<Briefcase> briefcases)
+        {
+            Briefcases = briefcases.ToList();
+        }
+
+        /// <summary>The briefcases the other PC offers.</summary>
+        public IEnumerable<Briefcase> Briefcases { get; private set; }
     }
 
     /// <summary>The library's entry point: the user's briefcases, sync jobs and registration.</summary>
@@ -258,6 +266,35 @@ namespace Intel.FileSync
         }
 
         private XElement user;
+
+        /// <summary>The user name of the sync security, or null when none is set.</summary>
+        public string SyncUserName
+        {
+            get { return security == null ? null : (string)security.Attribute("User"); }
+        }
+
+        /// <summary>Sets the user name and password another PC must give to sync with this one.</summary>
+        public void SetCredentials(string userName, string password)
+        {
+            security = new XElement("Security", new XAttribute("User", userName), new XAttribute("Hash", Hash(password)));
+            Save();
+        }
+
+        /// <summary>True when the user name and password are those of the sync security.</summary>
+        public bool CheckCredentials(string userName, string password)
+        {
+            return security != null && userName == SyncUserName && Hash(password) == (string)security.Attribute("Hash");
+        }
+
+        private XElement security;
+
+        private static string Hash(string password)
+        {
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+            {
+                return Convert.ToBase64String(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password ?? "")));
+            }
+        }
 
         public IEnumerable<Briefcase> GetBriefcases()
         {
@@ -318,6 +355,10 @@ namespace Intel.FileSync
             {
                 root.Add(user);
             }
+            if (security != null)
+            {
+                root.Add(security);
+            }
             Directory.CreateDirectory(Path.GetDirectoryName(storePath));
             root.Save(storePath);
         }
@@ -347,6 +388,7 @@ namespace Intel.FileSync
             }
             user = root.Element("User");
             IsRegistered = user != null;
+            security = root.Element("Security");
         }
     }
 

@@ -29,13 +29,12 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         public HelpTopicsEnum DialogHelpTopic { get; set; }
 
         /// <summary>
-        /// Check if the content is valid to close the dialog.
+        /// Check if the content is valid to close the dialog: OK closes it only when the user name
+        /// and password are right.
         /// </summary>
         public bool IsBtn1Valid()
         {
-            // Always true: this content never blocks any of the three buttons from closing the
-            // dialog.
-            return true;
+            return ViewModel.Login(Password.Password);
         }
         public bool IsBtn2Valid()
         {
