@@ -62,9 +62,9 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
       SyncDeviceViewModel vm = args.Parameter as SyncDeviceViewModel;
       if (vm != null)
       {
-        // This only clears the device's sync flag. The device node itself stays in the device
-        // list.
+        // This clears the device's sync flag; the refresh takes its tile off the Sync tab.
         vm.DeviceViewModel.Device.IsSyncDevice = false;
+        App.HomeViewModel.Refresh();
       }
     }
   }

@@ -82,9 +82,17 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
                 /* Double check in case MDNS failed */
                 if (String.IsNullOrEmpty(ipaddress))
                 {
-                    // Prefers an IPv4 address, then IPv6. If neither is found, the raw device name
-                    // is passed on and resolution is left to InitiateSync.
-                    IPHostEntry host = Dns.GetHostEntry(device.Device.MiniDashDevice.Name);
+                    // Prefers an IPv4 address, then IPv6. If neither is found (or DNS doesn't
+                    // know the name), the raw device name is passed on and resolution is left to
+                    // InitiateSync.
+                    IPHostEntry host = new IPHostEntry { AddressList = new IPAddress[0] };
+                    try
+                    {
+                        host = Dns.GetHostEntry(device.Device.MiniDashDevice.Name);
+                    }
+                    catch (SocketException)
+                    {
+                    }
                     IPAddress address = host.AddressList.FirstOrDefault(
                         a => a.AddressFamily == AddressFamily.InterNetwork);
                     if (address == null)

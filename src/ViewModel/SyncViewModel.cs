@@ -359,6 +359,11 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
       }
 
       this.ShowNoBriefcasesMsg = (this.Briefcases.Any()) ? Visibility.Collapsed : Visibility.Visible;
+      // The device tiles list the new view models, and no longer a deleted briefcase.
+      foreach (SyncDeviceViewModel device in this.SyncDevices)
+      {
+        device.UpdateBriefcases();
+      }
     }
 
     private void UpdateSyncDevicesFromCache()
@@ -390,9 +395,10 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
     private void RefreshSyncDeviceList(object state)
     {
       List<string> syncDeviceNames = syncManager.GetSyncDeviceNames().ToList();
-      // This runs on a pool thread. The set is swapped whole rather than edited in place.
+      // This runs on a pool thread. The set is swapped whole rather than edited in place; the
+      // devices are read on the UI thread, which alone changes SyncDevices.
       syncDeviceNameCache = new HashSet<string>(syncDeviceNames);
-      UpdateSyncDevicesFromCache();
+      Application.Current.Dispatcher.BeginInvoke(new Action(UpdateSyncDevicesFromCache));
     }
 
     public bool ShowOfflineDevices

@@ -15,7 +15,12 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
             this.InitializeComponent();
             // The handler is attached on Loaded, once the DataContext is in place.
             this.Loaded += SyncPreviewView_Loaded;
+            // Closed without Start (the title bar, Alt+F4), the window cancels the sync, so the
+            // job's preview does not wait for an answer forever.
+            this.Closed += (s, e) => { if (!started) ViewModel.CancelSync(); };
         }
+
+        private bool started;
 
         void SyncPreviewView_Loaded(object sender, RoutedEventArgs e)
         {
@@ -28,6 +33,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
             // dispatcher.
             this.Dispatcher.Invoke((Action)delegate()
             {
+                started = true;
                 ViewModel.StartSync();
                 Close();
             });
@@ -75,6 +81,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
 
         private void HandleStartSyncClick(object sender, RoutedEventArgs e)
         {
+            started = true;
             ViewModel.StartSync();
             Close();
         }
