@@ -102,6 +102,10 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
                 windowServices.Remove(closeWindow);
                 controller.Disconnect(service);
             }
+            foreach (MiniDashboardLib.Service invited in invitedTo.Where(p => p.Value == closeWindow.DataContext).Select(p => p.Key).ToList())
+            {
+                controller.Disconnect(invited);
+            }
         }
 
         public void AddToExistingChatSession(AddToExistingChatSessionType addToExistingChatSession)
@@ -122,7 +126,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 
         public void OpenNewServiceWindow(MiniDashboardLib.Service changedService, bool isInvitor)
         {
-            NodeViewModel dvm = FindDVMForService(changedService);
+            NodeViewModel dvm = FindDVMForService(changedService) ?? new NodeViewModel(new Model.CCDevice(changedService.RemoteDevice, false));
             Window window;
             if (changedService.ServiceType == Enum_ServiceType.Chat)
             {
@@ -147,7 +151,10 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
             bool isInvitor = connecting.Remove(service);
             ChatViewModel inviter;
             bool invited = invitedTo.TryGetValue(service, out inviter);
-            invitedTo.Remove(service);
+            if (status != Enum_ConnectionStatus.Connected)
+            {
+                invitedTo.Remove(service);
+            }
             if (status == Enum_ConnectionStatus.Connected)
             {
                 if (invited)
@@ -165,6 +172,10 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
             }
             else if (status == Enum_ConnectionStatus.Disconnected)
             {
+                if (invited)
+                {
+                    inviter.ServiceDisconnected(FindDVMForService(service) ?? new NodeViewModel(new Model.CCDevice(service.RemoteDevice, false)));
+                }
                 foreach (KeyValuePair<Window, MiniDashboardLib.Service> pair in windowServices.Where(p => p.Value == service).ToList())
                 {
                     IServiceViewModel vm = pair.Key.DataContext as IServiceViewModel;

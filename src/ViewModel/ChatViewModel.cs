@@ -95,7 +95,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
 
         public void ServiceDisconnected(NodeViewModel disconnectedDevice)
         {
-            foreach (MiniDashboardLib.Service service in links.Where(l => l.Value == disconnectedDevice).Select(l => l.Key).ToList())
+            foreach (MiniDashboardLib.Service service in links.Where(l => l.Value.Device.CCDeviceUID == disconnectedDevice.Device.CCDeviceUID).Select(l => l.Key).ToList())
             {
                 links.Remove(service);
                 TellOthers(service, disconnectedDevice, false);
