@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls.Primitives;
+using System.Windows.Input;
 using System.Windows.Markup;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.Resources
@@ -27,7 +28,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Resources
 			RepeatButton rb = sender as RepeatButton;
 			// Scrolls one line per DragEnter, so the drag must leave and re-enter the button to
 			// scroll again.
-			rb.Command.Execute( null );
+			((RoutedCommand)rb.Command).Execute( null, rb.CommandTarget );
 		}
 
 		/// <summary>
@@ -38,7 +39,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Resources
 		{
 			RepeatButton rb = sender as RepeatButton;
 			// Same as the left button, using LineRightCommand.
-			rb.Command.Execute( null );
+			((RoutedCommand)rb.Command).Execute( null, rb.CommandTarget );
 		}
 	}
 }
