@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using System.Windows.Input;
 using System.Windows.Markup;
 
 namespace Intel.Wireless.ComputeContinuum.Dashboard.Resources
@@ -28,7 +27,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Resources
 			RepeatButton rb = sender as RepeatButton;
 			// Scrolls one line per DragEnter, so the drag must leave and re-enter the button to
 			// scroll again.
-			((RoutedCommand)rb.Command).Execute( null, rb.CommandTarget );
+			rb.Command.Execute( null );
 		}
 
 		/// <summary>
@@ -39,7 +38,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Resources
 		{
 			RepeatButton rb = sender as RepeatButton;
 			// Same as the left button, using LineRightCommand.
-			((RoutedCommand)rb.Command).Execute( null, rb.CommandTarget );
+			rb.Command.Execute( null );
 		}
 	}
 }
