@@ -18,7 +18,7 @@ namespace Intel.FileSync
 
     public enum SyncConflictResolution { ReplaceWithLocal, ReplaceWithRemote, Rename, Skip }
 
-    public enum SyncJobState { Initialized, ConnectingToRemote, ConnectedToRemote, LoadingPreview, Syncing, Completed, Failed }
+    public enum SyncJobState { Initialized, ConnectingToRemote, ConnectedToRemote, LoadingPreview, Completed, Failed }
 
     public enum SyncOperation
     {
@@ -150,11 +150,6 @@ namespace Intel.FileSync
         protected void OnPreview(SyncJobPreviewEventArgs e)
         {
             Preview?.Invoke(this, e);
-        }
-
-        protected void OnProgress(SyncJobProgressEventArgs e)
-        {
-            Progress?.Invoke(this, e);
         }
     }
 
