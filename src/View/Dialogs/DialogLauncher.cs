@@ -1,4 +1,5 @@
 using System.Windows;
+using Intel.Wireless.ComputeContinuum.Dashboard.Common;
 using Intel.Wireless.ComputeContinuum.Dashboard.Model;
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
 
@@ -87,7 +88,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         public static void AddGroup()
         {
             AddGroupDialogViewModel viewModel = new AddGroupDialogViewModel();
-            AddGroupDialogContent content = new AddGroupDialogContent { DataContext = viewModel };
+            GroupNameDialogContent content = new GroupNameDialogContent(HelpTopicsEnum.Dialog_AddFolder, "Name of the new group:") { DataContext = viewModel };
             if (Show("Add Group", DialogButtonType.Add, DialogButtonType.Cancel, content) == DialogButtonType.Add)
             {
                 App.Favorites.CreateFolder(viewModel.GroupName.Trim());
@@ -100,7 +101,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         public static void RenameGroup(FavoriteFolderNode node)
         {
             RenameGroupDialogViewModel viewModel = new RenameGroupDialogViewModel { TheNode = node, GroupName = node.DisplayName };
-            RenameGroupDialogContent content = new RenameGroupDialogContent { DataContext = viewModel };
+            GroupNameDialogContent content = new GroupNameDialogContent(HelpTopicsEnum.Dialog_RenameFolder, "New name of the group:") { DataContext = viewModel };
             if (Show("Rename Group", DialogButtonType.Ok, DialogButtonType.Cancel, content) == DialogButtonType.Ok)
             {
                 App.Favorites.RenameFolder(node.FavoriteFolderID, viewModel.GroupName.Trim());

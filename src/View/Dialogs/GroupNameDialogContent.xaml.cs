@@ -5,14 +5,16 @@ using Intel.Wireless.ComputeContinuum.Dashboard.Common;
 namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
 {
     /// <summary>
-    /// Asks for the name of a new favourites group; its DataContext is an AddGroupDialogViewModel.
+    /// Asks for the name of a favourites group, new or renamed; its DataContext is an
+    /// AddGroupDialogViewModel or a RenameGroupDialogViewModel.
     /// </summary>
-    public partial class AddGroupDialogContent : DockPanel, IDialogContents
+    public partial class GroupNameDialogContent : DockPanel, IDialogContents
     {
-        public AddGroupDialogContent()
+        public GroupNameDialogContent(HelpTopicsEnum helpTopic, string prompt)
         {
             InitializeComponent();
-            DialogHelpTopic = HelpTopicsEnum.Dialog_AddFolder;
+            DialogHelpTopic = helpTopic;
+            PromptText.Text = prompt;
             Loaded += (s, e) => NameBox.Focus();
         }
 
@@ -40,11 +42,11 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         }
 
         /// <summary>
-        /// Add starts disabled, since the name box starts empty.
+        /// The button starts disabled while the name box is empty (a new group).
         /// </summary>
         public bool DisableBtn1AtLaunch()
         {
-            return true;
+            return !IsBtn1Valid();
         }
 
         private void OnNameChanged(object sender, TextChangedEventArgs e)
