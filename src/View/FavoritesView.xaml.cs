@@ -1,5 +1,3 @@
-using System;
-using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -221,43 +219,6 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
                 else
                 {
                     ZCFavoriteNodes.Cursor = Cursors.Arrow;
-                }
-            }
-        }
-
-        private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            if (e.OldValue is HomeViewModel)
-            {
-                ((HomeViewModel)e.OldValue).PropertyChanged -= OnHomeViewModelPropertyChanged;
-            }
-            if (e.NewValue is HomeViewModel)
-            {
-                ((HomeViewModel)e.NewValue).PropertyChanged += OnHomeViewModelPropertyChanged;
-                ShowInfoMsg();
-            }
-        }
-
-        private void OnHomeViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == "FavoritesInfoMsg")
-            {
-                ShowInfoMsg();
-            }
-        }
-
-        /// <summary>
-        /// Shows the message grid named after the current FavoritesInfoMsg and hides the others.
-        /// </summary>
-        private void ShowInfoMsg()
-        {
-            InfoMsgEnum current = ((HomeViewModel)DataContext).FavoritesInfoMsg;
-            foreach (InfoMsgEnum msg in Enum.GetValues(typeof(InfoMsgEnum)))
-            {
-                Grid grid = FindName(msg.ToString()) as Grid;
-                if (grid != null)
-                {
-                    grid.Visibility = msg == current ? Visibility.Visible : Visibility.Collapsed;
                 }
             }
         }

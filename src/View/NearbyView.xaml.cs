@@ -1,5 +1,3 @@
-using System;
-using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -16,43 +14,6 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
         public NearbyView()
         {
             InitializeComponent();
-        }
-
-        private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            if (e.OldValue is HomeViewModel)
-            {
-                ((HomeViewModel)e.OldValue).PropertyChanged -= OnHomeViewModelPropertyChanged;
-            }
-            if (e.NewValue is HomeViewModel)
-            {
-                ((HomeViewModel)e.NewValue).PropertyChanged += OnHomeViewModelPropertyChanged;
-                ShowInfoMsg();
-            }
-        }
-
-        private void OnHomeViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == "NearbyInfoMsg")
-            {
-                ShowInfoMsg();
-            }
-        }
-
-        /// <summary>
-        /// Shows the message grid named after the current NearbyInfoMsg and hides the others.
-        /// </summary>
-        private void ShowInfoMsg()
-        {
-            InfoMsgEnum current = ((HomeViewModel)DataContext).NearbyInfoMsg;
-            foreach (InfoMsgEnum msg in Enum.GetValues(typeof(InfoMsgEnum)))
-            {
-                Grid grid = FindName(msg.ToString()) as Grid;
-                if (grid != null)
-                {
-                    grid.Visibility = msg == current ? Visibility.Visible : Visibility.Collapsed;
-                }
-            }
         }
 
         private void OnShowCategoriesChanged(object sender, RoutedEventArgs e)
