@@ -202,6 +202,24 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
         }
 
         /// <summary>
+        /// Files a favourite device in a group too (the device menu's Copy to Group).
+        /// </summary>
+        public void CopyFavoriteDeviceToFavoriteFolder(DeviceNode node, int folderId)
+        {
+            CopyDevice(node.Device.CCDeviceUID, folderId);
+            Changed(RefreshFavoriteReason.FavoriteDeviceCopiedToFavoriteFolder, node);
+        }
+
+        /// <summary>
+        /// Moves a favourite device from a folder to a group (the device menu's Move to Group).
+        /// </summary>
+        public void MoveFavoriteDeviceToFavoriteFolder(DeviceNode node, int sourceFolderId, int folderId)
+        {
+            MoveDevice(node.Device.CCDeviceUID, sourceFolderId, folderId);
+            Changed(RefreshFavoriteReason.FavoriteDeviceMovedToFavoriteFolder, node);
+        }
+
+        /// <summary>
         /// Gives the current favourites as the text the constructor reads.
         /// </summary>
         public override string ToString()

@@ -157,6 +157,10 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
             }
             if (status == Enum_ConnectionStatus.Connected)
             {
+                if (App.PanLibrary.FavoriteDevicesUponConnection && !App.Favorites.IsFavorite(service.RemoteDevice.DeviceUID))
+                {
+                    App.Favorites.ToggleFavorite(new DeviceNode(FindDVMForService(service) ?? new NodeViewModel(new Model.CCDevice(service.RemoteDevice, false))));
+                }
                 if (invited)
                 {
                     inviter.AddParticipant(service, FindDVMForService(service));

@@ -8,7 +8,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
 {
     /// <summary>
     /// The tile of a device: its image, name and connection state. Its DataContext is a Node; a
-    /// DeviceNode can be dragged (to the Favourites Back button).
+    /// DeviceNode can be dragged up (to the Favourites Back button).
     /// </summary>
     public partial class DeviceNodeView : UserControl
     {
@@ -30,8 +30,9 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
             if (node != null && e.LeftButton == MouseButtonState.Pressed)
             {
                 Point position = e.GetPosition(null);
-                if (Math.Abs(position.X - dragStart.X) > SystemParameters.MinimumHorizontalDragDistance
-                    || Math.Abs(position.Y - dragStart.Y) > SystemParameters.MinimumVerticalDragDistance)
+                double dx = Math.Abs(position.X - dragStart.X), dy = Math.Abs(position.Y - dragStart.Y);
+                // Only a mostly vertical move drags (up to the Back button); a horizontal one swipes the carousel.
+                if (dy > SystemParameters.MinimumVerticalDragDistance && dy > dx)
                 {
                     DragDrop.DoDragDrop(this, new DataObject(typeof(DeviceNode), node), DragDropEffects.Copy | DragDropEffects.Move);
                 }

@@ -235,7 +235,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
 
         private void OnBackButtonClicked(object sender, RoutedEventArgs e)
         {
-            App.HomeViewModel.LeaveFolder();
+            App.HomeViewModel.LeaveFolder(true);
         }
 
         private void OnBackButtonDrop(object sender, DragEventArgs e)

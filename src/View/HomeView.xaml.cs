@@ -1,5 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using Intel.Wireless.ComputeContinuum.Dashboard.Common;
 using Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded;
 using Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs;
 
@@ -57,6 +59,20 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
         private void OnAboutClicked(object sender, RoutedEventArgs e)
         {
             DialogLauncher.ShowAbout();
+        }
+
+        /// <summary>
+        /// F1 opens the help topic of the tab shown.
+        /// </summary>
+        private void Help_Executed(object sender, ExecutedRoutedEventArgs e)
+        {
+            switch ((App.TabName)DeviceTabs.tabControl.SelectedIndex)
+            {
+                case App.TabName.Nearby: DashboardHelp.LaunchHelp(HelpTopicsEnum.Dashboard_Nearby); break;
+                case App.TabName.Favorites: DashboardHelp.LaunchHelp(HelpTopicsEnum.Dashboard_Favorite); break;
+                case App.TabName.WhatCanIDoNow: DashboardHelp.LaunchHelp(HelpTopicsEnum.Dashboard_WCIDN); break;
+                default: DashboardHelp.LaunchHelp(HelpTopicsEnum.Default); break;
+            }
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
 
         private void OnBackClicked(object sender, RoutedEventArgs e)
         {
-            App.HomeViewModel.LeaveFolder();
+            App.HomeViewModel.LeaveFolder(false);
         }
 
         private void OnNodeDoubleClick(object sender, MouseButtonEventArgs e)

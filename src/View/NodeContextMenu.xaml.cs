@@ -1,7 +1,10 @@
 #region
 
+using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using Intel.Wireless.ComputeContinuum.Dashboard.Model;
 using Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs;
 using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
 using MiniDashboardLib;
@@ -37,10 +40,40 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
         {
             DataContext = ((FrameworkElement)PlacementTarget).DataContext;
             DeviceNode device = Node as DeviceNode;
+            bool favorite = device != null && App.Favorites.IsFavorite(device.Device.CCDeviceUID);
             if (device != null)
             {
-                MI_Favorite.Header = App.Favorites.IsFavorite(device.Device.CCDeviceUID) ? "Remove from Favorites" : "Add to Favorites";
+                MI_Favorite.Header = favorite ? "Remove from Favorites" : "Add to Favorites";
             }
+            FillGroups(MI_CopyToGroup, favorite, false);
+            FillGroups(MI_MoveToGroup, favorite, true);
+        }
+
+        /// <summary>
+        /// Lists the groups under a Copy to Group or Move to Group item; a move is from the group
+        /// open on the Favourites tab, or from the root when none is.
+        /// </summary>
+        private void FillGroups(MenuItem menu, bool favorite, bool move)
+        {
+            menu.Items.Clear();
+            menu.Visibility = favorite ? Visibility.Visible : Visibility.Collapsed;
+            DeviceNode device = Node as DeviceNode;
+            int sourceFolderId = Math.Max(App.HomeViewModel.CurrentFilters.CurrentlyOpenedFavoritesFolderId, FavoritesManager.RootFolderId);
+            foreach (KeyValuePair<int, string> folder in App.Favorites.Folders)
+            {
+                int folderId = folder.Key;
+                MenuItem item = new MenuItem { Header = folder.Value };
+                if (move)
+                {
+                    item.Click += (s, e) => App.Favorites.MoveFavoriteDeviceToFavoriteFolder(device, sourceFolderId, folderId);
+                }
+                else
+                {
+                    item.Click += (s, e) => App.Favorites.CopyFavoriteDeviceToFavoriteFolder(device, folderId);
+                }
+                menu.Items.Add(item);
+            }
+            menu.IsEnabled = menu.Items.Count > 0;
         }
 
         #region DeviceMenu

@@ -101,14 +101,16 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
             get { return scanStatus == ScanStatus.ScanStarted; }
         }
 
-        /// <summary>Gets whether a folder is open on the Nearby or the Favourites tab.</summary>
-        public bool IsFolderOpen
+        /// <summary>Gets whether a category folder is open on the Nearby tab.</summary>
+        public bool IsCategoryFolderOpen
         {
-            get
-            {
-                return CurrentFilters.CurrentlyOpenedCategoryFolder != DeviceCategory.None ||
-                       CurrentFilters.CurrentlyOpenedFavoritesFolderId > FavoritesManager.RootFolderId;
-            }
+            get { return CurrentFilters.CurrentlyOpenedCategoryFolder != DeviceCategory.None; }
+        }
+
+        /// <summary>Gets whether a group is open on the Favourites tab.</summary>
+        public bool IsFavoritesFolderOpen
+        {
+            get { return CurrentFilters.CurrentlyOpenedFavoritesFolderId > FavoritesManager.RootFolderId; }
         }
 
         public ICommand ApplyFilterCommand { get; private set; }
@@ -150,12 +152,18 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         }
 
         /// <summary>
-        /// Leaves the open category and favourites folders.
+        /// Leaves the open favourites group, or the open category folder.
         /// </summary>
-        public void LeaveFolder()
+        public void LeaveFolder(bool favoritesFolder)
         {
-            CurrentFilters.CurrentlyOpenedCategoryFolder = CurrentFilters.DEFAULT_CurrentlyOpenedCategoryFolder;
-            CurrentFilters.CurrentlyOpenedFavoritesFolderId = CurrentFilters.DEFAULT_CurrentlyOpenedFavoritesFolderId;
+            if (favoritesFolder)
+            {
+                CurrentFilters.CurrentlyOpenedFavoritesFolderId = CurrentFilters.DEFAULT_CurrentlyOpenedFavoritesFolderId;
+            }
+            else
+            {
+                CurrentFilters.CurrentlyOpenedCategoryFolder = CurrentFilters.DEFAULT_CurrentlyOpenedCategoryFolder;
+            }
             Refresh();
         }
 
@@ -224,7 +232,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
             FavoritesInfoMsg = GetFavoritesInfoMsg(folderId, favorites.Count, offline);
             OnPropertyChanged("NearbyInfoMsg");
             OnPropertyChanged("FavoritesInfoMsg");
-            OnPropertyChanged("IsFolderOpen");
+            OnPropertyChanged("IsCategoryFolderOpen");
+            OnPropertyChanged("IsFavoritesFolderOpen");
             SyncViewModel.RefreshDevices(nearby.Select(d => new DeviceNode(d)).ToList());
         }
 

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
 using System.Windows.Controls;
+using System.Windows.Media;
+using Intel.Wireless.ComputeContinuum.Dashboard.Common;
 using Intel.Wireless.ComputeContinuum.Dashboard.Model;
 using System.Windows;
 
@@ -66,6 +68,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel {
         public override NodeType NodeType { get { return NodeType.CategoryFolder; } }
         public DeviceCategory CategoryFolderType { get; private set; }
         public override string DisplayName { get { return categoryName; } }
+        /// <summary>Gets the category's image, for the folder's tile.</summary>
+        public ImageSource Image { get { return ImageHelper.GetCategoryImage(CategoryFolderType); } }
 
         private string categoryName;
     }

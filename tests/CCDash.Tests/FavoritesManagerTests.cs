@@ -1,24 +1,47 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using Intel.Wireless.ComputeContinuum.Dashboard.Model;
+using Intel.Wireless.ComputeContinuum.Dashboard.ViewModel;
+using MiniDashboardLib;
 using Xunit;
 
 namespace CCDash.Tests
 {
     public class FavoritesManagerTests
     {
+        /// <summary>
+        /// A device node as the menus hand it; its constructor reads App, which needs WPF.
+        /// </summary>
+        private static DeviceNode NewNode(string uid, string name)
+        {
+            var node = (DeviceNode)FormatterServices.GetUninitializedObject(typeof(DeviceNode));
+            typeof(Node).GetProperty("DVM").SetValue(node, new NodeViewModel(new CCDevice(new Device { DeviceUID = uid, Name = name }, false)));
+            return node;
+        }
+
         [Fact]
-        public void CopyAndMoveBetweenFolders_AreSavedAndReadBack()
+        public void CopyAndMoveToGroups_AreSavedReportedAndReadBack()
         {
             string saved = null;
+            var reasons = new List<RefreshFavoriteReason>();
             var favorites = new FavoritesManager(null, data => saved = data);
+            favorites.FavoriteInfoChanged += (reason, node) => reasons.Add(reason);
             Assert.True(favorites.ToggleFavorite("dev1", "Laptop"));
             int work = favorites.CreateFolder("Work");
+            int home = favorites.CreateFolder("Home");
+            DeviceNode laptop = NewNode("dev1", "Laptop");
 
-            Assert.True(favorites.CopyDevice("dev1", work));
+            favorites.CopyFavoriteDeviceToFavoriteFolder(laptop, work);
+            Assert.Equal(RefreshFavoriteReason.FavoriteDeviceCopiedToFavoriteFolder, reasons.Last());
             Assert.False(favorites.CopyDevice("dev1", work));
-            Assert.Equal(new[] { FavoritesManager.RootFolderId, work }, favorites.GetFavoriteFolderIdsForDevice("dev1").OrderBy(i => i));
+            Assert.Equal(new[] { FavoritesManager.RootFolderId, work }, new FavoritesManager(saved, null).GetFavoriteFolderIdsForDevice("dev1").OrderBy(i => i));
 
-            favorites.MoveDevice("dev1", work, FavoritesManager.RootFolderId);
+            favorites.MoveFavoriteDeviceToFavoriteFolder(laptop, work, home);
+            Assert.Equal(new[] { FavoritesManager.RootFolderId, home }, new FavoritesManager(saved, null).GetFavoriteFolderIdsForDevice("dev1").OrderBy(i => i));
+            Assert.Equal(RefreshFavoriteReason.FavoriteDeviceMovedToFavoriteFolder, reasons.Last());
+
+            favorites.MoveFavoriteDeviceToFavoriteRootFolder(laptop, home);
             Assert.Equal(new[] { FavoritesManager.RootFolderId }, favorites.GetFavoriteFolderIdsForDevice("dev1"));
             favorites.MoveDevice("dev1", FavoritesManager.RootFolderId, work);
             favorites.RenameFolder(work, "Office");
