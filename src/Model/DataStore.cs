@@ -180,7 +180,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
 
         /// <summary>
         /// Keeps the devices of a finished scan: new ones are added, known ones refreshed, and the
-        /// ones no longer found are dropped. Blocked devices are left out.
+        /// ones no longer found are kept as not available. Blocked devices are left out.
         /// </summary>
         internal void OnScanCompleted(List<Device> found)
         {
@@ -190,6 +190,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
                 NodeViewModel dvm;
                 if (devices.TryGetValue(device.DeviceUID, out dvm) && dvm.Device.MiniDashDevice == device)
                 {
+                    dvm.IsAvailable = true;
                     dvm.Refresh();
                     changed.Add(device.DeviceUID);
                 }
@@ -199,11 +200,10 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Model
                     (dvm == null ? added : changed).Add(device.DeviceUID);
                 }
             }
-            List<string> removed = devices.Keys.Where(uid => !found.Any(d => d.DeviceUID == uid)).ToList();
+            List<string> removed = devices.Keys.Where(uid => devices[uid].IsAvailable && !found.Any(d => d.DeviceUID == uid)).ToList();
             foreach (string uid in removed)
             {
                 devices[uid].IsAvailable = false;
-                devices.Remove(uid);
             }
             DeviceListChangedEvent?.Invoke(this, new DeviceListChangedEventArgs(added, changed, removed));
         }

@@ -225,7 +225,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
             OnPropertyChanged("NearbyInfoMsg");
             OnPropertyChanged("FavoritesInfoMsg");
             OnPropertyChanged("IsFolderOpen");
-            SyncViewModel.RefreshDevices(nearby.Select(d => new DeviceNode(d)).ToList());
+            SyncViewModel.RefreshDevices(nearby.Concat(App.DataStore.AllDevices.Where(d => !d.IsAvailable)).Select(d => new DeviceNode(d)).ToList());
         }
 
         /// <summary>

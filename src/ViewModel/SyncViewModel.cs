@@ -219,8 +219,9 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
     public Visibility ShowNoSyncDevicesMsg
     {
       get {
-        // Derived from SyncDevices.Count, so it refreshes only when UpdateUI raises it.
-        return (this.SyncDevices.Count == 0 ? Visibility.Visible : Visibility.Collapsed);
+        // Derived from SyncDevices.Count, so it refreshes only when UpdateUI raises it. The offline
+        // message takes its place when every sync device is hidden as offline.
+        return (this.SyncDevices.Count == 0 && this.showNoSyncDevicesOfflineMsg != Visibility.Visible ? Visibility.Visible : Visibility.Collapsed);
       }
     }
 
@@ -300,11 +301,18 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
     {
       this.deviceNodes = nodes;
       this.SyncDevices.Clear();
+      bool offlineHidden = false;
 
       foreach (DeviceNode node in nodes)
       {
         if (node.Device.IsSyncDevice)
         {
+          // Offline devices are listed only while ShowOfflineDevices is on.
+          if (!node.DVM.IsAvailable && !this.ShowOfflineDevices)
+          {
+            offlineHidden = true;
+            continue;
+          }
           MasterSyncJob syncJob = this.syncManager.GetSyncJob(node.Device.MiniDashDevice.DeviceUID);
           SyncDeviceViewModel vm = new SyncDeviceViewModel(this, node, syncJob);
           this.SyncDevices.Add(vm);
@@ -323,6 +331,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
       // The cached names are applied first so the flags show the last known state while the
       // background refresh runs.
       BeginRefreshSyncDeviceList();
+      this.ShowNoSyncDevicesOfflineMsg = (offlineHidden && this.SyncDevices.Count == 0) ? Visibility.Visible : Visibility.Collapsed;
       this.UpdateUI();
     }
 
@@ -410,6 +419,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         {
           this.showOfflineDevices = value;
           this.OnPropertyChanged("ShowOfflineDevices");
+          this.RefreshDevices(this.deviceNodes);
         }
       }
     }
