@@ -381,9 +381,12 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
             // Progress is only hooked once the user starts the sync. Calling StartSync twice would
             // attach the handler twice.
             this.syncJob.Progress += new EventHandler<SyncJobProgressEventArgs>(syncJob_Progress);
-            SyncActivityView view = new SyncActivityView();
-            view.DataContext = this;
-            view.Show();
+            if (Settings.Default.ShowSyncProgressTab)
+            {
+                SyncActivityView view = new SyncActivityView();
+                view.DataContext = this;
+                view.Show();
+            }
             // Once saved, this setting makes later previews go straight to SyncContinue.
             if (SkipPreview)
             {
