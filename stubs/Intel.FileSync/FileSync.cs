@@ -275,6 +275,13 @@ namespace Intel.FileSync
             Save();
         }
 
+        /// <summary>Removes the sync security, so no user name and password are asked any more.</summary>
+        public void DeleteCredentials()
+        {
+            security = null;
+            Save();
+        }
+
         /// <summary>True when the user name and password are those of the sync security.</summary>
         public bool CheckCredentials(string userName, string password)
         {

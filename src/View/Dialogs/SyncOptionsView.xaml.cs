@@ -94,6 +94,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
 
         private void HandleDeleteSyncCredentials(object sender, RoutedEventArgs e)
         {
+            App.SyncManager.DeleteCredentials();
         }
         
         private void HandleRadioChecked(object sender, RoutedEventArgs e)
