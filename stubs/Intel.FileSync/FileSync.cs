@@ -1,6 +1,6 @@
 // Stand-in for Intel.FileSync, the briefcase sync library. The local part is real: briefcases
 // (a name and items with a local path and a folder flag) and the sync job kept per device UID
-// (its direction and briefcases) are stored in a file under the user's application data, and
+// (its direction, conflict choice and briefcases) are stored in a file under the user's application data, and
 // Register and SetCredentials record the user and the sync security (a user name and a password
 // hash) there. The remote part is plain: InitiateSync can't reach another PC here, so it raises
 // Initialized, then Preview with Error set, and the job ends Failed; no PC offers a sync, so
@@ -159,6 +159,7 @@ namespace Intel.FileSync
         private readonly SyncManager manager;
         private readonly List<Briefcase> briefcases = new List<Briefcase>();
         private SyncDirection direction;
+        private SyncConflictResolution conflictResolution;
 
         internal MasterSyncJob(SyncManager manager, string deviceUID)
         {
@@ -176,7 +177,11 @@ namespace Intel.FileSync
             set { direction = value; manager.Save(); }
         }
 
-        public SyncConflictResolution ConflictResolution { get; set; }
+        public SyncConflictResolution ConflictResolution
+        {
+            get { return conflictResolution; }
+            set { conflictResolution = value; manager.Save(); }
+        }
 
         public void AddBriefcase(Briefcase briefcase)
         {
@@ -195,9 +200,10 @@ namespace Intel.FileSync
             }
         }
 
-        internal void Load(SyncDirection syncDirection, IEnumerable<Briefcase> list)
+        internal void Load(SyncDirection syncDirection, SyncConflictResolution resolution, IEnumerable<Briefcase> list)
         {
             direction = syncDirection;
+            conflictResolution = resolution;
             briefcases.AddRange(list);
         }
 
@@ -352,6 +358,7 @@ namespace Intel.FileSync
                     b.Items.Select(i => new XElement("Item", new XAttribute("Local", i.LocalPath ?? ""),
                         new XAttribute("Remote", i.RemotePath ?? ""), new XAttribute("Folder", i.IsFolder))))),
                 jobs.Values.Select(j => new XElement("Job", new XAttribute("Device", j.DeviceUID), new XAttribute("Direction", j.SyncDirection),
+                    new XAttribute("Conflict", j.ConflictResolution),
                     j.Briefcases.Select(b => new XElement("Briefcase", b.Name)))));
             if (user != null)
             {
@@ -385,6 +392,7 @@ namespace Intel.FileSync
             {
                 MasterSyncJob job = new MasterSyncJob(this, (string)j.Attribute("Device"));
                 job.Load((SyncDirection)Enum.Parse(typeof(SyncDirection), (string)j.Attribute("Direction")),
+                    (SyncConflictResolution)Enum.Parse(typeof(SyncConflictResolution), (string)j.Attribute("Conflict")),
                     j.Elements("Briefcase").Select(n => briefcases.FirstOrDefault(b => b.Name == n.Value)).Where(b => b != null));
                 jobs[job.DeviceUID] = job;
             }

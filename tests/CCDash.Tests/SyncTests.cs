@@ -60,6 +60,8 @@ namespace CCDash.Tests
             Assert.Equal(SyncConflictResolution.ReplaceWithLocal, job.ConflictResolution);
             options.SaveChanges();
             Assert.Equal(SyncConflictResolution.Rename, job.ConflictResolution);
+            Assert.Equal(SyncConflictResolution.Rename, new SyncManager(path).GetSyncJob("pc-1").ConflictResolution);
+            File.Delete(path);
         }
     }
 }
