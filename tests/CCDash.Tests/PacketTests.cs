@@ -152,12 +152,12 @@ namespace CCDash.Tests
         public void DirectoryHeaderAndTrailer_RoundTripTheRelativePathTimesAndAttributes()
         {
             string dir = TempDir();
-            var sent = new DirectoryHeader(dir, "photos/año 2014");
+            var sent = new DirectoryHeader(dir, "资料/照片");
 
             CommandHeader ch = Header(sent.ToBytes(), out byte[] body);
             var header = new DirectoryHeader();
             Assert.True(header.FromBytes(ch, body));
-            Assert.Equal("photos/año 2014", header.Directory);
+            Assert.Equal("资料/照片", header.Directory);
             Assert.False(new DirectoryHeader().FromBytes(new CommandHeader(PacketCommand.DirectoryTrailerPacket, PacketFlags.None, body.Length), body));
             CommandHeader badCh = Header(new DirectoryHeader(dir, "a\0b").ToBytes(), out byte[] badBody);
             Assert.False(new DirectoryHeader().FromBytes(badCh, badBody));
@@ -165,7 +165,7 @@ namespace CCDash.Tests
             ch = Header(sent.Trailer.ToBytes(), out body);
             var trailer = new DirectoryTrailer();
             Assert.True(trailer.FromBytes(ch, body));
-            Assert.Equal("photos/año 2014", trailer.Directory);
+            Assert.Equal("资料/照片", trailer.Directory);
             Assert.Equal(Directory.GetLastWriteTimeUtc(dir), trailer.LastWriteTimeInUtc);
             Assert.Equal(Directory.GetCreationTimeUtc(dir), trailer.CreationTimeInUtc);
             Assert.True(trailer.Attributes.HasFlag(FileAttributes.Directory));

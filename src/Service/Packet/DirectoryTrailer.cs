@@ -153,15 +153,13 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
 
             using (MemoryStream memStream = new MemoryStream(packet))
             {
-                using (BinaryReader reader = new BinaryReader(memStream))
+                using (BinaryReader reader = new BinaryReader(memStream, Encoding.Unicode))
                 {
                     creationTimeInUtc = reader.ReadInt64();
                     lastAccessTimeInUtc = reader.ReadInt64();
                     lastWriteTimeInUtc = reader.ReadInt64();
                     dirAttributes = reader.ReadUInt64();
-                    // ReadChars uses BinaryReader's default UTF-8 decoding, while ToBytes sizes
-                    // the buffer for 2 bytes per character, so the count read here only matches
-                    // ASCII paths.
+                    // ReadChars decodes two bytes per character (UTF-16), as ToBytes writes them.
                     relativeDirPathChars = reader.ReadChars(dirPathTotalByteLength);
                 }
             }
@@ -225,7 +223,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
 
             using (MemoryStream memStream = new MemoryStream(newPacket))
             {
-                using (BinaryWriter writer = new BinaryWriter(memStream))
+                using (BinaryWriter writer = new BinaryWriter(memStream, Encoding.Unicode))
                 {
                     // Field order sets the wire layout and must stay the same as the read order in
                     // FromBytes: three timestamps, attributes, then the path.

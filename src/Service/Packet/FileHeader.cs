@@ -312,10 +312,10 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
       // Read in data using binary reader/writer
       using( System.IO.MemoryStream ms = new System.IO.MemoryStream( packet ) )
       {
-        using( System.IO.BinaryReader br = new System.IO.BinaryReader( ms ) )
+        using( System.IO.BinaryReader br = new System.IO.BinaryReader( ms, Encoding.Unicode ) )
         {
-          // ReadChars decodes with the reader's default UTF-8 encoding, the same default the
-          // writer in ToBytes uses.
+          // ReadChars decodes two bytes per character (UTF-16), the encoding the writer in
+          // ToBytes uses.
           tmp = br.ReadChars( relativeDirPathLengthInChars );
         }
       }
@@ -352,7 +352,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
       using( System.IO.MemoryStream ms = new System.IO.MemoryStream( basePacket ) )
       {
         // The stream wraps a fixed-size array, so the writer cannot grow it past length × 2 bytes.
-        using( System.IO.BinaryWriter bw = new System.IO.BinaryWriter( ms ) )
+        using( System.IO.BinaryWriter bw = new System.IO.BinaryWriter( ms, Encoding.Unicode ) )
         {
           bw.Write( relativeDirPathChars );
         }
