@@ -141,6 +141,16 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
                         break;
                     case ChatPacket.EnumMessageType.DeviceJoinedLeftUpdate:
                         ChatLines.Add(new ChatLineEntry(null, packet.Originator + (packet.ParticipantCmd ? " joined the chat." : " left the chat."), ChatEntryType.System));
+                        List<string> names = Participants.Split(new[] { "; " }, StringSplitOptions.None).ToList();
+                        if (packet.ParticipantCmd)
+                        {
+                            names.Add(packet.Originator);
+                        }
+                        else
+                        {
+                            names.Remove(packet.Originator);
+                        }
+                        Participants = string.Join("; ", names);
                         break;
                     case ChatPacket.EnumMessageType.AllParticipantsList:
                         Participants = packet.AllParticipants;
