@@ -234,7 +234,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
             OnPropertyChanged("FavoritesInfoMsg");
             OnPropertyChanged("IsCategoryFolderOpen");
             OnPropertyChanged("IsFavoritesFolderOpen");
-            SyncViewModel.RefreshDevices(nearby.Select(d => new DeviceNode(d)).ToList());
+            SyncViewModel.RefreshDevices(nearby.Concat(App.DataStore.AllDevices.Where(d => !d.IsAvailable)).Select(d => new DeviceNode(d)).ToList());
         }
 
         /// <summary>
