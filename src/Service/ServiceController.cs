@@ -126,7 +126,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 
         public void OpenNewServiceWindow(MiniDashboardLib.Service changedService, bool isInvitor)
         {
-            NodeViewModel dvm = FindDVMForService(changedService) ?? new NodeViewModel(new Model.CCDevice(changedService.RemoteDevice, false));
+            NodeViewModel dvm = FindOrCreateDVM(changedService.RemoteDevice);
             Window window;
             if (changedService.ServiceType == Enum_ServiceType.Chat)
             {
@@ -146,6 +146,14 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
             return App.DataStore.FindDevice(service.RemoteDevice);
         }
 
+        /// <summary>
+        /// Gets the view model of a device, or a new one for a device no scan has found.
+        /// </summary>
+        private static NodeViewModel FindOrCreateDVM(Device device)
+        {
+            return App.DataStore.FindDevice(device) ?? new NodeViewModel(new Model.CCDevice(device, false));
+        }
+
         private void OnServiceStatusChanged(MiniDashboardLib.Service service, Enum_ConnectionStatus status)
         {
             bool isInvitor = connecting.Remove(service);
@@ -159,7 +167,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
             {
                 if (App.PanLibrary.FavoriteDevicesUponConnection && !App.Favorites.IsFavorite(service.RemoteDevice.DeviceUID))
                 {
-                    App.Favorites.ToggleFavorite(new DeviceNode(FindDVMForService(service) ?? new NodeViewModel(new Model.CCDevice(service.RemoteDevice, false))));
+                    App.Favorites.ToggleFavorite(new DeviceNode(FindOrCreateDVM(service.RemoteDevice)));
                 }
                 if (invited)
                 {
@@ -178,7 +186,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
             {
                 if (invited)
                 {
-                    inviter.ServiceDisconnected(FindDVMForService(service) ?? new NodeViewModel(new Model.CCDevice(service.RemoteDevice, false)));
+                    inviter.ServiceDisconnected(FindOrCreateDVM(service.RemoteDevice));
                 }
                 foreach (KeyValuePair<Window, MiniDashboardLib.Service> pair in windowServices.Where(p => p.Value == service).ToList())
                 {
@@ -196,7 +204,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
         /// </summary>
         private void OnServiceRequested(MiniDashboardLib.Service service)
         {
-            NodeViewModel dvm = FindDVMForService(service) ?? new NodeViewModel(new Model.CCDevice(service.RemoteDevice, false));
+            NodeViewModel dvm = FindOrCreateDVM(service.RemoteDevice);
             bool chat = service.ServiceType == Enum_ServiceType.Chat;
             DialogButtonType accept = chat ? DialogButtonType.StartChat : DialogButtonType.ReceiveFiles;
             InvitationDialogViewModel vm = new InvitationDialogViewModel
@@ -222,7 +230,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
         /// </summary>
         private void OnPairingPinRequested(Device device, string pin)
         {
-            NodeViewModel dvm = App.DataStore.FindDevice(device) ?? new NodeViewModel(new Model.CCDevice(device, false));
+            NodeViewModel dvm = FindOrCreateDVM(device);
             if (pin != null)
             {
                 PINDisplayDialogViewModel vm = new PINDisplayDialogViewModel { TheNode = new DeviceNode(dvm), PIN = pin };

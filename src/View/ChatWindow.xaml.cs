@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
@@ -40,7 +41,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
         /// </summary>
         private void OnInviteeDropDownOpened(object sender, EventArgs e)
         {
-            string[] names = (vm.Participants ?? string.Empty).Split(new[] { "; " }, StringSplitOptions.None);
+            List<string> names = vm.ParticipantNames;
             InviteeBox.ItemsSource = App.DataStore.AllDevices.Where(d => d.IsAvailable && !names.Contains(d.DisplayName)).ToList();
         }
 

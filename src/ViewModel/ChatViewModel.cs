@@ -60,6 +60,12 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
             }
         }
 
+        /// <summary>Gets the names in Participants, one each.</summary>
+        public List<string> ParticipantNames
+        {
+            get { return (Participants ?? string.Empty).Split(new[] { "; " }, StringSplitOptions.None).ToList(); }
+        }
+
         /// <summary>
         /// Sends a line to every device in the chat.
         /// </summary>
@@ -141,7 +147,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
                         break;
                     case ChatPacket.EnumMessageType.DeviceJoinedLeftUpdate:
                         ChatLines.Add(new ChatLineEntry(null, packet.Originator + (packet.ParticipantCmd ? " joined the chat." : " left the chat."), ChatEntryType.System));
-                        List<string> names = Participants.Split(new[] { "; " }, StringSplitOptions.None).ToList();
+                        List<string> names = ParticipantNames;
                         if (packet.ParticipantCmd)
                         {
                             names.Add(packet.Originator);
