@@ -51,7 +51,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
         {
             get
             {
-                return ((this.fsi.Attributes & FileAttributes.Directory) == FileAttributes.Directory);
+                // A missing path reads as all attributes set, so it counts only when it exists.
+                return this.fsi.Exists && ((this.fsi.Attributes & FileAttributes.Directory) == FileAttributes.Directory);
             }
         }
 
@@ -131,13 +132,25 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 
             if (baseDir != String.Empty)
             {
-                if (fullPath.StartsWith(baseDir))
+                // A trailing separator is dropped, so "C:\xyz1\" splits as "C:\xyz1"; a root such
+                // as "C:\" keeps its own.
+                bool isRoot = Path.GetPathRoot(baseDir).Length == baseDir.Length;
+                if (!isRoot)
+                {
+                    baseDir = baseDir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+                }
+                // Inside means baseDir itself or a separator right after it, so a sibling such as
+                // "C:\xyz10" is outside.
+                if (fullPath.StartsWith(baseDir) && (isRoot || fullPath.Length == baseDir.Length ||
+                    fullPath[baseDir.Length] == Path.DirectorySeparatorChar || fullPath[baseDir.Length] == Path.AltDirectorySeparatorChar))
                 {
                     // Skips the separator after baseDir: 7 + 1 = 8 leaves "Data\file1.txt". When
-                    // fullPath equals baseDir nothing follows, so wherePath is empty.
-                    int startIndex = fullPath.Length > baseDir.Length ? baseDir.Length + 1 : baseDir.Length;
+                    // fullPath equals baseDir nothing follows, so wherePath is empty. A root already
+                    // ends with its separator.
+                    int startIndex = fullPath.Length > baseDir.Length && !isRoot ? baseDir.Length + 1 : baseDir.Length;
                     string wherePath = fullPath.Substring(startIndex);
-                    this.rootPath = Path.GetDirectoryName(baseDir);
+                    // A root has no parent, so it stands as its own root path.
+                    this.rootPath = Path.GetDirectoryName(baseDir) ?? baseDir;
                     this.baseDirName = Path.GetFileName(baseDir);
                     if (wherePath != String.Empty)
                     {
@@ -153,7 +166,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
             }
             else
             {
-                this.rootPath = Path.GetDirectoryName(fullPath);
+                this.rootPath = Path.GetDirectoryName(fullPath) ?? fullPath;
                 this.fileName = Path.GetFileName(fullPath);
             }
 

@@ -40,6 +40,17 @@ namespace CCDash.Tests
             Assert.Equal("", outside.FullPath);
             Assert.Equal("", outside.RelativePath);
             Assert.Equal("", outside.Filename);
+            Assert.Equal("", new PathInfo(baseDir, baseDir + "x" + Path.DirectorySeparatorChar + "a.txt").FullPath);
+
+            var trailing = new PathInfo(baseDir + Path.DirectorySeparatorChar, file);
+            Assert.Equal(Path.GetFileName(baseDir), trailing.BaseDirectory);
+            Assert.Equal("Data", trailing.RelativePath);
+            Assert.Equal(file, trailing.FullPath);
+
+            string root = Path.GetPathRoot(baseDir);
+            Assert.Equal(file, new PathInfo(root, file).FullPath);
+            Assert.Equal(root, new PathInfo(root).FullPath);
+            Assert.False(new PathInfo(Path.Combine(baseDir, "missing.txt")).IsDirectory);
             Directory.Delete(baseDir, true);
         }
     }
