@@ -369,7 +369,12 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
                 if (ansi.GetByteCount(Convert.ToString(currentChar)) + ansi.GetByteCount(sb.ToString()) + 1 > numBytes)
                 {
                     // Return same string as either destination or source file name length 
-                    // is greater than the max limit.
+                    // is greater than the max limit. A high surrogate whose low half did not fit
+                    // is dropped, so the result stays a valid string.
+                    if (sb.Length > 0 && char.IsHighSurrogate(sb[sb.Length - 1]))
+                    {
+                        sb.Length--;
+                    }
                     return sb.ToString();
                 }
                 else

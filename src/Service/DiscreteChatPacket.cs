@@ -79,55 +79,64 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 			MemoryStream ms = new MemoryStream(bytes);
 			BinaryReader bw = new BinaryReader(ms, System.Text.Encoding.Unicode);
 
-			// There may be concatenated packets ... so iterate thru ...
-			do
+			try
 			{
-				// read the header
-				string header = bw.ReadString();
-
-				if (header != CHAT_PACKET_HEADER)
+				// There may be concatenated packets ... so iterate thru ...
+				do
 				{
-					Log.WriteToLog("ChatPacket::ConvertBytesIntoChatPackets - Received bogus chat packet ... ignoring it.",
-						MiniDashboardLib.Enum_LogEntrySeverity.LogError);
-					return null;
-				}
+					// read the header
+					string header = bw.ReadString();
 
-				// read the length of the "DiscreteChatPacket"
-				long length = bw.ReadInt64();
+					if (header != CHAT_PACKET_HEADER)
+					{
+						Log.WriteToLog("ChatPacket::ConvertBytesIntoChatPackets - Received bogus chat packet ... ignoring it.",
+							MiniDashboardLib.Enum_LogEntrySeverity.LogError);
+						return null;
+					}
 
-				// The length must fit within the bytes that remain in the stream
-				if (length < 0 || length > ms.Length - ms.Position)
-				{
-					Log.WriteToLog("ChatPacket::ConvertBytesIntoChatPackets - Received chat packet with invalid length ... ignoring it.",
-						MiniDashboardLib.Enum_LogEntrySeverity.LogError);
-					return packetList;
-				}
+					// read the length of the "DiscreteChatPacket"
+					long length = bw.ReadInt64();
 
-				// Read the DiscreteChatPacket
-				byte[] tempBytes = bw.ReadBytes((int)length);
+					// The length must fit within the bytes that remain in the stream
+					if (length < 0 || length > ms.Length - ms.Position)
+					{
+						Log.WriteToLog("ChatPacket::ConvertBytesIntoChatPackets - Received chat packet with invalid length ... ignoring it.",
+							MiniDashboardLib.Enum_LogEntrySeverity.LogError);
+						return packetList;
+					}
 
-				// Convert it into DiscreteChatPacket
-				MemoryStream ms1 = new MemoryStream(tempBytes);
-				BinaryFormatter formatter1 = new BinaryFormatter();
-				formatter1.Binder = new ChatPacketBinder();
+					// Read the DiscreteChatPacket
+					byte[] tempBytes = bw.ReadBytes((int)length);
 
-				DiscreteChatPacket discretePacket = null;
-				try
-				{
-					discretePacket = (DiscreteChatPacket)formatter1.Deserialize(ms1);
-				}
-				catch (SerializationException ser_ex)
-				{
-					App.LogException(ser_ex);
-					return packetList;
-				}
+					// Convert it into DiscreteChatPacket
+					MemoryStream ms1 = new MemoryStream(tempBytes);
+					BinaryFormatter formatter1 = new BinaryFormatter();
+					formatter1.Binder = new ChatPacketBinder();
 
-				// Verify that all the discrete packets have been received
-				ChatPacket packet = HaveAllDiscretePacketsBeenReceived(discretePacket, ref errorEncountered);
+					DiscreteChatPacket discretePacket = null;
+					try
+					{
+						discretePacket = (DiscreteChatPacket)formatter1.Deserialize(ms1);
+					}
+					catch (SerializationException ser_ex)
+					{
+						App.LogException(ser_ex);
+						return packetList;
+					}
 
-				if (packet != null)
-					packetList.Add(packet);
-			} while (bw.PeekChar() != -1);
+					// Verify that all the discrete packets have been received
+					ChatPacket packet = HaveAllDiscretePacketsBeenReceived(discretePacket, ref errorEncountered);
+
+					if (packet != null)
+						packetList.Add(packet);
+				} while (bw.PeekChar() != -1);
+			}
+			catch (EndOfStreamException)
+			{
+				// A buffer that ends inside a header or length is ignored like any other bogus packet.
+				Log.WriteToLog("ChatPacket::ConvertBytesIntoChatPackets - Received truncated chat packet ... ignoring it.",
+					MiniDashboardLib.Enum_LogEntrySeverity.LogError);
+			}
 
 			return packetList;
 		}
@@ -203,12 +212,13 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 
 		private static ChatPacket ConvertBytesToChatPacket(byte[] chatPacketBytes, ref bool errorEncountered)
 		{
-			errorEncountered = false;
+			// The flag is only ever raised here, so a failure stays reported when a later packet
+			// in the same buffer succeeds, and the failed packet is not handed on.
 			ChatPacket chatPacket = new ChatPacket();
 			bool r = chatPacket.FromBytes(chatPacketBytes);
 			if (!r)
 				errorEncountered = true;
-			return chatPacket;
+			return r ? chatPacket : null;
 		}
 
 		#endregion

@@ -59,17 +59,16 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
 
             UInt16 bn;
             byte[] pl;
-            // For example, SizeOfNextPacket 6 gives a 4-byte payload. A value below 2 makes the
-            // count negative, and ReadBytes then throws.
+            // For example, SizeOfNextPacket 6 gives a 4-byte payload. A count below zero or past
+            // the bytes in the packet is refused.
             int sizeOfPayload = ch.SizeOfNextPacket - baseSizeOfThisPacket;
+            if ( sizeOfPayload < 0 || sizeOfPayload > packet.Length - baseSizeOfThisPacket ) return false;
 
             using ( MemoryStream ms = new MemoryStream( packet ) )
             {
                 using ( BinaryReader br = new BinaryReader( ms ) )
                 {
                     bn = br.ReadUInt16();
-                    // ReadBytes returns fewer bytes if the packet ends early, so the payload can
-                    // be shorter than the header claims.
                     pl = br.ReadBytes( sizeOfPayload );
                 }
             }
