@@ -15,14 +15,16 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
 
         /// <summary>
         /// Registered as "BorderThickness" but exposed through StrokeThickness. XAML and bindings
-        /// must use the registered name.
+        /// must use the registered name. A change clears the cached pen, like a Stroke change.
         /// </summary>
         public static readonly DependencyProperty BorderThicknessProperty =
            DependencyProperty.Register(
            /* Property Name */ "BorderThickness",
            /* Property Type */ typeof(double),
            /* Owner Class   */ typeof(RadialBorder),
-           /* Metadata      */ new FrameworkPropertyMetadata((double)0.0, FrameworkPropertyMetadataOptions.AffectsMeasure));
+           /* Metadata      */ new FrameworkPropertyMetadata((double)0.0,
+           FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsRender,
+           new PropertyChangedCallback(OnPenChanged)));
 
         public static readonly DependencyProperty PaddingProperty =
             DependencyProperty.Register(
