@@ -176,13 +176,13 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
                 // up a slot.
                 if (child.Visibility != Visibility.Collapsed)
                 {
-                    Size sz = this.RenderSize;
+                    Size sz = new Size((InnerRadius + ItemWidth) * 2, (InnerRadius + ItemWidth) * 2);
 
                     // The tab's top-left corner sits on the inner circle, measured from the centre
-                    // of RenderSize.
+                    // of the square this arrange returns.
                     x = (sz.Width / 2) +
                         Math.Cos((startAngle) * Math.PI / 180) * InnerRadius;
-                    y = (this.RenderSize.Height / 2) +
+                    y = (sz.Height / 2) +
                         Math.Sin((startAngle) * Math.PI / 180) * InnerRadius;
                     
                     child.Arrange(new Rect(x, y, itemWidth, arcLength));
