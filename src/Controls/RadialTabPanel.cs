@@ -81,7 +81,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
         public static readonly DependencyProperty InnerRadiusProperty =
             DependencyProperty.Register("InnerRadius", typeof(double), typeof(RadialTabPanel),
             new FrameworkPropertyMetadata(72.0,
-                FrameworkPropertyMetadataOptions.AffectsArrange));
+                FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange));
 
         public double InnerRadius
         {
@@ -90,8 +90,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
         }
 
         /// <summary>
-        /// ItemWidth is the only property here that affects measure, because the panel's desired
-        /// size depends on it. The other properties only trigger a new arrange.
+        /// ItemWidth and InnerRadius are the only properties here that affect measure, because the
+        /// panel's desired size depends on them. The other properties only trigger a new arrange.
         /// </summary>
         public static readonly DependencyProperty ItemWidthProperty =
             DependencyProperty.Register("ItemWidth", typeof(double), typeof(RadialTabPanel),
