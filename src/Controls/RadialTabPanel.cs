@@ -81,12 +81,21 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
         public static readonly DependencyProperty InnerRadiusProperty =
             DependencyProperty.Register("InnerRadius", typeof(double), typeof(RadialTabPanel),
             new FrameworkPropertyMetadata(72.0,
-                FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange));
+                FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange,
+                new PropertyChangedCallback(OnInnerRadiusChanged)));
 
         public double InnerRadius
         {
             get { return (double)GetValue(InnerRadiusProperty); }
             set { SetValue(InnerRadiusProperty, value); }
+        }
+
+        private static void OnInnerRadiusChanged(DependencyObject source, DependencyPropertyChangedEventArgs args)
+        {
+            RadialTabPanel panel = source as RadialTabPanel;
+
+            if (null != panel)
+                panel.OnInnerRadiusChanged((double)args.OldValue, (double)args.NewValue);
         }
 
         /// <summary>
