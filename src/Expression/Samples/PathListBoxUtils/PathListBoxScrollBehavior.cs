@@ -244,18 +244,21 @@ namespace Expression.Samples.PathListBoxUtils
             PathListBoxItem lastItemContainer = (PathListBoxItem)pathListBox.ItemContainerGenerator.ContainerFromIndex(lastItem);
 
             // With wrapping, both indices advance together until an arranged consecutive pair is
-            // found. This requires such a pair to exist.
+            // found. Each pair is tried once; with none, the path is not animated, as without wrapping.
             if (!firstItemContainer.IsArranged || !lastItemContainer.IsArranged)
             {
                 if (pathListBox.WrapItems)
                 {
-                    while (!firstItemContainer.IsArranged || !lastItemContainer.IsArranged)
+                    int pairsLeft = itemsCount;
+                    while ((!firstItemContainer.IsArranged || !lastItemContainer.IsArranged) && --pairsLeft > 0)
                     {
                         firstItem = (firstItem + 1) % itemsCount;
                         lastItem = (lastItem + 1) % itemsCount;
                         firstItemContainer = (PathListBoxItem)pathListBox.ItemContainerGenerator.ContainerFromIndex(firstItem);
                         lastItemContainer = (PathListBoxItem)pathListBox.ItemContainerGenerator.ContainerFromIndex(lastItem);
                     }
+                    if (!firstItemContainer.IsArranged || !lastItemContainer.IsArranged)
+                        return;
                 }
                 else
                 {
