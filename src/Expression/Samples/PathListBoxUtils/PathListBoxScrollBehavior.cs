@@ -131,7 +131,10 @@ namespace Expression.Samples.PathListBoxUtils
 
             PathListBox pathListBox = AssociatedObject as PathListBox;
             if (pathListBox == null || pathListBox.Items == null || pathListBox.Items.Count <= 1)
+            {
+                HideEnteringItem = originalHide;
                 return;
+            }
 
             //Verify that StartItemIndex is valid.  Prevents Animation exception for certain properties
             if (pathListBox.StartItemIndex >= pathListBox.Items.Count)
@@ -154,7 +157,10 @@ namespace Expression.Samples.PathListBoxUtils
                 if (pathListBox.WrapItems)
                     newIndex_ += itemsCount;
                 else
+                {
+                    HideEnteringItem = originalHide;
                     return;
+                }
             }
 
             newIndex = newIndex_;
