@@ -288,7 +288,8 @@ namespace Expression.Samples.PathListBoxUtils
 
             DoubleAnimation animation = null;
             // When interrupted, the existing animation for this path is reused and its To value
-            // becomes the base, so stacked scrolls add up instead of restarting.
+            // stays the target, while start keeps the value still in flight (the paused animation
+            // holds it), so stacked scrolls add up instead of restarting.
             if (isStoryboardInterruped)
             {
                 //We should look for a StartAnimation in our storyboard and use that one as a base for the continued value.
@@ -310,7 +311,6 @@ namespace Expression.Samples.PathListBoxUtils
                 // The previously hidden entering item is shown again before a new one is chosen,
                 // since only one is tracked.
                 ShowItems();
-                start = desiredStart;
             }
             else
             {
