@@ -81,7 +81,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
         public static readonly DependencyProperty InnerRadiusProperty =
             DependencyProperty.Register("InnerRadius", typeof(double), typeof(RadialTabPanel),
             new FrameworkPropertyMetadata(72.0,
-                FrameworkPropertyMetadataOptions.AffectsArrange));
+                FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange,
+                new PropertyChangedCallback(OnInnerRadiusChanged)));
 
         public double InnerRadius
         {
@@ -89,9 +90,17 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
             set { SetValue(InnerRadiusProperty, value); }
         }
 
+        private static void OnInnerRadiusChanged(DependencyObject source, DependencyPropertyChangedEventArgs args)
+        {
+            RadialTabPanel panel = source as RadialTabPanel;
+
+            if (null != panel)
+                panel.OnInnerRadiusChanged((double)args.OldValue, (double)args.NewValue);
+        }
+
         /// <summary>
-        /// ItemWidth is the only property here that affects measure, because the panel's desired
-        /// size depends on it. The other properties only trigger a new arrange.
+        /// ItemWidth and InnerRadius are the only properties here that affect measure, because the
+        /// panel's desired size depends on them. The other properties only trigger a new arrange.
         /// </summary>
         public static readonly DependencyProperty ItemWidthProperty =
             DependencyProperty.Register("ItemWidth", typeof(double), typeof(RadialTabPanel),
@@ -176,13 +185,13 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
                 // up a slot.
                 if (child.Visibility != Visibility.Collapsed)
                 {
-                    Size sz = this.RenderSize;
+                    Size sz = new Size((InnerRadius + ItemWidth) * 2, (InnerRadius + ItemWidth) * 2);
 
                     // The tab's top-left corner sits on the inner circle, measured from the centre
-                    // of RenderSize.
+                    // of the square this arrange returns.
                     x = (sz.Width / 2) +
                         Math.Cos((startAngle) * Math.PI / 180) * InnerRadius;
-                    y = (this.RenderSize.Height / 2) +
+                    y = (sz.Height / 2) +
                         Math.Sin((startAngle) * Math.PI / 180) * InnerRadius;
                     
                     child.Arrange(new Rect(x, y, itemWidth, arcLength));

@@ -131,7 +131,10 @@ namespace Expression.Samples.PathListBoxUtils
 
             PathListBox pathListBox = AssociatedObject as PathListBox;
             if (pathListBox == null || pathListBox.Items == null || pathListBox.Items.Count <= 1)
+            {
+                HideEnteringItem = originalHide;
                 return;
+            }
 
             //Verify that StartItemIndex is valid.  Prevents Animation exception for certain properties
             if (pathListBox.StartItemIndex >= pathListBox.Items.Count)
@@ -154,7 +157,10 @@ namespace Expression.Samples.PathListBoxUtils
                 if (pathListBox.WrapItems)
                     newIndex_ += itemsCount;
                 else
+                {
+                    HideEnteringItem = originalHide;
                     return;
+                }
             }
 
             newIndex = newIndex_;
@@ -244,18 +250,21 @@ namespace Expression.Samples.PathListBoxUtils
             PathListBoxItem lastItemContainer = (PathListBoxItem)pathListBox.ItemContainerGenerator.ContainerFromIndex(lastItem);
 
             // With wrapping, both indices advance together until an arranged consecutive pair is
-            // found. This requires such a pair to exist.
+            // found. Each pair is tried once; with none, the path is not animated, as without wrapping.
             if (!firstItemContainer.IsArranged || !lastItemContainer.IsArranged)
             {
                 if (pathListBox.WrapItems)
                 {
-                    while (!firstItemContainer.IsArranged || !lastItemContainer.IsArranged)
+                    int pairsLeft = itemsCount;
+                    while ((!firstItemContainer.IsArranged || !lastItemContainer.IsArranged) && --pairsLeft > 0)
                     {
                         firstItem = (firstItem + 1) % itemsCount;
                         lastItem = (lastItem + 1) % itemsCount;
                         firstItemContainer = (PathListBoxItem)pathListBox.ItemContainerGenerator.ContainerFromIndex(firstItem);
                         lastItemContainer = (PathListBoxItem)pathListBox.ItemContainerGenerator.ContainerFromIndex(lastItem);
                     }
+                    if (!firstItemContainer.IsArranged || !lastItemContainer.IsArranged)
+                        return;
                 }
                 else
                 {
@@ -279,7 +288,8 @@ namespace Expression.Samples.PathListBoxUtils
 
             DoubleAnimation animation = null;
             // When interrupted, the existing animation for this path is reused and its To value
-            // becomes the base, so stacked scrolls add up instead of restarting.
+            // stays the target, while start keeps the value still in flight (the paused animation
+            // holds it), so stacked scrolls add up instead of restarting.
             if (isStoryboardInterruped)
             {
                 //We should look for a StartAnimation in our storyboard and use that one as a base for the continued value.
@@ -301,7 +311,6 @@ namespace Expression.Samples.PathListBoxUtils
                 // The previously hidden entering item is shown again before a new one is chosen,
                 // since only one is tracked.
                 ShowItems();
-                start = desiredStart;
             }
             else
             {
