@@ -198,9 +198,9 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
     public void Register()
     {
       bool success = App.SyncManager.Register(RegisterFirstName, RegisterLastName, RegisterEmail);
-      // Settings are written only when Register returns false. The page moves to the main UI
+      // Settings are written only when Register succeeds. The page moves to the main UI
       // whatever the result.
-      if (!success)
+      if (success)
       {
         Settings settings = Settings.Default;
         settings.RegisterFirstName = this.RegisterFirstName;
