@@ -78,7 +78,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         {
             get
             {
-                return IsFolder ?
+                // A null remote path counts as a folder but has no name.
+                return IsFolder && this.item.RemotePath != null ?
                     new DirectoryInfo(this.item.RemotePath).Name :
                     Path.GetFileName(this.item.RemotePath);
             }
