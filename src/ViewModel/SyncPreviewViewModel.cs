@@ -298,14 +298,15 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
 
             /* Build a list of all parent folders that we haven't seen yet */
             List<FolderMap> missingParentFolders = parentFolders.Except(
-                allNodes.Where(n => n.IsFolder).Select(n=>new FolderMap(n.LocalPath, n.RemotePath))).ToList();
+                allNodes.Where(n => n.IsFolder && n.LocalPath != null && n.RemotePath != null).Select(n=>new FolderMap(n.LocalPath, n.RemotePath))).ToList();
 
             /* Add it to the full list, and then build just a dictionary of local items */
             allNodes.AddRange(missingParentFolders.Select(p => new SyncItemTreeNode() { LocalPath = p.L, RemotePath=p.R })); 
-            // This throws if two folder nodes share a local path, ignoring case. A node with no
-            // local path would also fail here, because it gives a null key.
+            // Folders with no local path are left out. Of the folder nodes that share a local path,
+            // ignoring case, the first takes the children.
             Dictionary<string,SyncItemTreeNode> localFolders = 
-                allNodes.Where(n => n.IsFolder).ToDictionary(n => n.LocalPath, n => n, StringComparer.InvariantCultureIgnoreCase);
+                allNodes.Where(n => n.IsFolder && !String.IsNullOrEmpty(n.LocalPath)).GroupBy(n => n.LocalPath, StringComparer.InvariantCultureIgnoreCase).
+                    ToDictionary(g => g.Key, g => g.First(), StringComparer.InvariantCultureIgnoreCase);
 
             /* Now build tree-view */
             List<SyncItemTreeNode> rootNodes = allNodes.Where(n => String.IsNullOrEmpty(n.LocalPath)).
