@@ -474,8 +474,6 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         {
             get
             {
-                // ConnectedToRemote appears in both this property and PreviewDataVisibility, so
-                // both panels show in that state.
                 if (syncJob.State == SyncJobState.Initialized ||
                     syncJob.State == SyncJobState.ConnectedToRemote ||
                     syncJob.State == SyncJobState.ConnectingToRemote)
@@ -488,8 +486,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         {
             get
             {
-                if (syncJob.State == SyncJobState.LoadingPreview ||
-                    syncJob.State == SyncJobState.ConnectedToRemote)
+                if (syncJob.State == SyncJobState.LoadingPreview)
                     return Visibility.Visible;
                 else
                     return Visibility.Collapsed;
