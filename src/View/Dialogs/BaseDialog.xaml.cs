@@ -91,10 +91,11 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
 
         #region override
         /// <summary>
-        /// Only StopFlash runs here; the base Window.OnActivated is not called.
+        /// The base Window.OnActivated raises Activated, then StopFlash runs.
         /// </summary>
         protected override void OnActivated(EventArgs e)
         {
+            base.OnActivated(e);
             //Shut off flashing in case a tray balloon was triggered by a device notification
             App.HomeViewModel.StopFlash();
         }
