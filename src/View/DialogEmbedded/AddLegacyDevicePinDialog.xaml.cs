@@ -43,6 +43,12 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
 
         private void AddLegacyDevicePinDialog_Closed(object sender, EventArgs e)
         {
+            // A connection still pending when the dialog closes, e.g. by its close button, is
+            // stopped.
+            if (_content.gridPinAuthenticating.Visibility == Visibility.Visible)
+            {
+                App.ServiceController.StopConnectLegacyDevice();
+            }
             CleanUp();
         }
 
@@ -144,6 +150,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
             // The pending connection is stopped before unsubscribing, so no status event arrives
             // for a dialog that is closing.
             App.ServiceController.StopConnectLegacyDevice();
+            _content.gridPinAuthenticating.Visibility = Visibility.Hidden;
 
             CleanUp();
             Close();

@@ -50,6 +50,11 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
         }
          void AddLegacyDevicePushButtonDialog_Closed(object sender, EventArgs e)
          {
+             // A search still pending when the dialog closes, e.g. by its close button, is stopped.
+             if (_content.gridSearching.Visibility == Visibility.Visible)
+             {
+                 App.ServiceController.StopConnectLegacyDevice();
+             }
              CleanUp();
          }
         /// <summary>
