@@ -162,11 +162,15 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
             // totals are worked out on a pool thread.
             FileNodeListSummary = string.Format("{0} items (updating...)", BriefcaseItems.Count);
 
-            // Each call queues its own work item and none are cancelled, so when changes come fast
-            // an older run can finish last and overwrite a newer summary.
+            // Each call queues its own work item on copies of the lists taken here, on the UI
+            // thread. Only the latest run writes its summary, so an older run finishing last
+            // cannot overwrite a newer one.
+            var folders = Folders.ToList();
+            var files = Files.ToList();
+            int run = ++metricsRun;
             ThreadPool.QueueUserWorkItem((obj) =>
             {
-                FileSetMetrics metrics = CalculateFileSetMetrics();
+                FileSetMetrics metrics = CalculateFileSetMetrics(folders, files);
 
                 // Argument order differs from the order of the placeholders: {3} is the item
                 // count, {1} files, {0} folders, {2} formatted size.
@@ -175,7 +179,10 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
 
                 // This setter runs on the pool thread, so the change notification is raised off
                 // the UI thread.
-                FileNodeListSummary = str;
+                if (run == metricsRun)
+                {
+                    FileNodeListSummary = str;
+                }
             });
         }
 
@@ -193,23 +200,24 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
         }
 
         private string fileNodeListSummary;
+        private int metricsRun;
 
         /// <summary>
-        /// The lists are read from a background thread. If the UI thread changes them during the
-        /// loop, the enumeration throws, and the catch returns the totals counted so far.
+        /// Runs on a background thread over copies of the lists, which the UI thread never
+        /// changes. The catch returns the totals counted so far.
         /// </summary>
-        private FileSetMetrics CalculateFileSetMetrics()
+        private FileSetMetrics CalculateFileSetMetrics(List<SyncBriefcaseItemViewModel> folders, List<SyncBriefcaseItemViewModel> files)
         {
             FileSetMetrics metrics = new FileSetMetrics();
             try
             {
-                foreach (var folderVM in Folders)
+                foreach (var folderVM in folders)
                 {
                     var dirInfo = new DirectoryInfo(folderVM.Path);
                     RecurseMetrics(dirInfo, metrics);
                 }
 
-                foreach (var fileVM in Files)
+                foreach (var fileVM in files)
                 {
                     var fileInfo = new FileInfo(fileVM.Path);
                     RecurseMetrics(fileInfo, metrics);
