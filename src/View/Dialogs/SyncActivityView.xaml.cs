@@ -78,9 +78,11 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         private void OnMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Set before DragMove, which blocks until the button is released and raises
-            // LocationChanged during the drag.
+            // LocationChanged during the drag. The move loop usually takes the button-up, so the
+            // flag is cleared here once DragMove returns.
             mDragging = true;
             DragMove();
+            mDragging = false;
         }
 
         private void OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
