@@ -50,8 +50,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
                     || Math.Abs(mousePosition.Y - this.mStartDragPoint.Y) > SystemParameters.MinimumVerticalDragDistance)
                 {
                     DragDropEffects dragEffects = DragDropEffects.Move;
-                    // The Ctrl state comes from the previous drag's QueryContinueDrag, so this
-                    // drag picks Copy or Move from it.
+                    // Ctrl held as this drag starts picks Copy, else Move.
+                    this.mIsCtrlKeyPressed = (Keyboard.Modifiers & ModifierKeys.Control) == ModifierKeys.Control;
                     if (this.mIsCtrlKeyPressed)
                         dragEffects = DragDropEffects.Copy;
 
