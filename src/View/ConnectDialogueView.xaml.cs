@@ -11,6 +11,11 @@ using System.Windows.Controls.Primitives;
 public partial class ConnectDialogueView
 {
     /// <summary>
+    /// The button's answer, kept until the hide animation ends.
+    /// </summary>
+    private bool? result;
+
+    /// <summary>
     /// Initializes a new instance of the <see cref="ConnectDialogueView"/> class.
     /// </summary>
     public ConnectDialogueView()
@@ -74,8 +79,8 @@ public partial class ConnectDialogueView
     private void HideAnimationCompleted(object sender, EventArgs e)
     {
         // Runs when the HideState storyboard completes, so the window closes only after sliding
-        // out.
-        this.Close();
+        // out. Setting DialogResult closes the dialog.
+        this.DialogResult = this.result;
     }
 
     /// <summary>
@@ -93,9 +98,9 @@ public partial class ConnectDialogueView
     /// </summary>
     private void OnConnectClicked(object sender, RoutedEventArgs e)
     {
-        // Setting DialogResult closes a window shown with ShowDialog at once, so the hide
-        // animation may not run to its end.
-        this.DialogResult = true;
+        // Setting DialogResult closes a window shown with ShowDialog at once, so the answer is
+        // kept and set only when the hide animation ends.
+        this.result = true;
         this.HideWindow();
     }
 
@@ -104,7 +109,7 @@ public partial class ConnectDialogueView
     /// </summary>
     private void OnCancelClicked(object sender, RoutedEventArgs e)
     {
-        this.DialogResult = false;
+        this.result = false;
         this.HideWindow();
     }
     #endregion
