@@ -84,7 +84,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
         {
             // Two bytes for the block number. For block 5 with 3 payload bytes, the body is 05 00
             // followed by those 3 bytes.
-            byte[] pl = new byte[2 + Payload.Length];
+            byte[] pl = new byte[baseSizeOfThisPacket + Payload.Length];
 
             using ( MemoryStream ms = new MemoryStream( pl ) )
             {

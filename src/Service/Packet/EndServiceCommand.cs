@@ -99,7 +99,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
         public byte[] ToBytes()
         {
             // generate command header
-            CommandHeader ch = new CommandHeader((PacketCommand)ushort.Parse("A002", System.Globalization.NumberStyles.AllowHexSpecifier), PacketFlags.None, sizeOfThisPacket);
+            CommandHeader ch = new CommandHeader(PacketCommand.EndServiceCommand, PacketFlags.None, sizeOfThisPacket);
             byte[] headerBuf = ch.ToBytes();
 
             // build up this packet buffer

@@ -152,7 +152,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
         public byte[] ToBytes()
         {
             // generate command header
-            CommandHeader ch = new CommandHeader((PacketCommand)ushort.Parse("A001", System.Globalization.NumberStyles.AllowHexSpecifier), PacketFlags.None, sizeOfThisPacket);
+            CommandHeader ch = new CommandHeader(PacketCommand.StartServiceCommand, PacketFlags.None, sizeOfThisPacket);
             byte[] headerBuf = ch.ToBytes();
 
             char[] cg = new char[guidLength];
