@@ -36,7 +36,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
             {
                 // The invariant culture has an empty name, so its candidate is fileName directly
                 // in the assembly folder.
-                fullPath = Path.Combine(new string[] { Path.Combine(assemblyDir, cultureInfo.Name), fileName });
+                fullPath = Path.Combine(assemblyDir, cultureInfo.Name, fileName);
                 // The invariant culture is its own parent. Breaking here ends the walk, which
                 // would otherwise never leave that culture.
                 if (String.IsNullOrEmpty(cultureInfo.Name))
@@ -51,7 +51,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
                 // Reached only when no folder on the parent chain holds the file, including the
                 // assembly folder itself.
                 cultureInfo = (new IntelResourceManager()).GetUltimateFallbackCulture(); 
-                fullPath = Path.Combine(new string[] { Path.Combine(assemblyDir, cultureInfo.Name), fileName });
+                fullPath = Path.Combine(assemblyDir, cultureInfo.Name, fileName);
             }
             
             // Callers must handle null, which means the file exists in none of the folders tried.
@@ -77,7 +77,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
             // assembly folder.
             do
             {
-                fullPath = Path.Combine(new string[] { Path.Combine(assemblyDir, cultureInfo.Name) });
+                fullPath = Path.Combine(assemblyDir, cultureInfo.Name);
                 if (String.IsNullOrEmpty(cultureInfo.Name))
                     break;
                 if (Directory.Exists(fullPath) && File.Exists(Path.Combine(fullPath, "CCDash.resources.dll")))
@@ -89,7 +89,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
             // Checked again because the walk also ends at the invariant culture without a match.
             // If the assembly folder itself holds CCDash.resources.dll, the empty invariant name
             // is returned.
-            fullPath = Path.Combine(new string[] { Path.Combine(assemblyDir, cultureInfo.Name) });
+            fullPath = Path.Combine(assemblyDir, cultureInfo.Name);
             // The full culture name is returned in lower case, e.g. "sv-SE" becomes "sv-se", not
             // only a two-letter code.
             if (Directory.Exists(fullPath) && File.Exists(Path.Combine(fullPath, "CCDash.resources.dll")))
@@ -98,7 +98,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
 
             // Not found, use ultimate fallback
             cultureInfo = (new IntelResourceManager()).GetUltimateFallbackCulture(); 
-            fullPath = Path.Combine(new string[] { Path.Combine(assemblyDir, cultureInfo.Name) });
+            fullPath = Path.Combine(assemblyDir, cultureInfo.Name);
 
             if (Directory.Exists(fullPath) && File.Exists(Path.Combine(fullPath, "CCDash.resources.dll")))
                 return cultureInfo.Name.ToLower();
