@@ -224,14 +224,14 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
 
             // In a different thread, call Close() on wnd Dispatcher.  Needed because we are
             // on a different thread.  Sleep to leave time for ServiceWindowClosed() to finish.
-            System.Windows.Forms.MethodInvoker counting = new System.Windows.Forms.MethodInvoker(delegate()
+            System.Windows.Forms.MethodInvoker closeAfterDelay = new System.Windows.Forms.MethodInvoker(delegate()
             {
                 Thread.Sleep(50);
                 wnd.Dispatcher.Invoke(new System.Windows.Forms.MethodInvoker(() => wnd.Close()));
             });
             // BeginInvoke runs the delegate on a thread-pool thread, so this method returns
             // without waiting for the window to close.
-            counting.BeginInvoke(null, null);
+            closeAfterDelay.BeginInvoke(null, null);
         }
 
         /// <summary>
@@ -360,13 +360,13 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
             foreach (char currentChar in str)
             {
                 // Add the next character, and then determine the byte array length
-                Encoding ansi = Encoding.UTF8;
+                Encoding utf8 = Encoding.UTF8;
 
                 // Using 1 as the length of \0 seems to add an additional \0 at the end 
                 // if there is an extra space left after the normal characters. 
                 // Its thus not great but better than truncating filenames based
                 // on bytes rather than characters.
-                if (ansi.GetByteCount(Convert.ToString(currentChar)) + ansi.GetByteCount(sb.ToString()) + 1 > numBytes)
+                if (utf8.GetByteCount(Convert.ToString(currentChar)) + utf8.GetByteCount(sb.ToString()) + 1 > numBytes)
                 {
                     // Return same string as either destination or source file name length 
                     // is greater than the max limit. A high surrogate whose low half did not fit

@@ -77,7 +77,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 			Collection<ChatPacket> packetList = new Collection<ChatPacket>();
 
 			MemoryStream ms = new MemoryStream(bytes);
-			BinaryReader bw = new BinaryReader(ms, System.Text.Encoding.Unicode);
+			BinaryReader br = new BinaryReader(ms, System.Text.Encoding.Unicode);
 
 			try
 			{
@@ -85,7 +85,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 				do
 				{
 					// read the header
-					string header = bw.ReadString();
+					string header = br.ReadString();
 
 					if (header != CHAT_PACKET_HEADER)
 					{
@@ -95,7 +95,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 					}
 
 					// read the length of the "DiscreteChatPacket"
-					long length = bw.ReadInt64();
+					long length = br.ReadInt64();
 
 					// The length must fit within the bytes that remain in the stream
 					if (length < 0 || length > ms.Length - ms.Position)
@@ -106,7 +106,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 					}
 
 					// Read the DiscreteChatPacket
-					byte[] tempBytes = bw.ReadBytes((int)length);
+					byte[] tempBytes = br.ReadBytes((int)length);
 
 					// Convert it into DiscreteChatPacket
 					MemoryStream ms1 = new MemoryStream(tempBytes);
@@ -129,7 +129,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 
 					if (packet != null)
 						packetList.Add(packet);
-				} while (bw.PeekChar() != -1);
+				} while (br.PeekChar() != -1);
 			}
 			catch (EndOfStreamException)
 			{

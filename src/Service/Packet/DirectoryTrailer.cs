@@ -149,7 +149,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
             }
 
             // An odd byte count drops its last byte, e.g. 32 + 21 bytes gives 10 characters.
-            int dirPathTotalByteLength = additionalBytesInDirPath / 2;       // Unicode takes 2 bytes per character
+            int dirPathLengthInChars = additionalBytesInDirPath / 2;       // Unicode takes 2 bytes per character
 
             using (MemoryStream memStream = new MemoryStream(packet))
             {
@@ -160,7 +160,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
                     lastWriteTimeInUtc = reader.ReadInt64();
                     dirAttributes = reader.ReadUInt64();
                     // ReadChars decodes two bytes per character (UTF-16), as ToBytes writes them.
-                    relativeDirPathChars = reader.ReadChars(dirPathTotalByteLength);
+                    relativeDirPathChars = reader.ReadChars(dirPathLengthInChars);
                 }
             }
 
