@@ -25,8 +25,6 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
             {
                 majorDeviceCategory = (DeviceCategory)device.MiniDashDevice.Category;
                 minorDeviceCategory = (ushort)device.MiniDashDevice.Subcategory;
-
-                var state = device.MiniDashDevice.ConnectionStatus;
             }
 
             // Only categories 1 through 11 get a per-device icon; None, zero, negative or larger
@@ -41,7 +39,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Common
             }
             else
             {
-                return new BitmapImage(new Uri(String.Format(@"\Images\Icons\Other_Devices_Normal.png"), UriKind.RelativeOrAbsolute));
+                return new BitmapImage(new Uri(@"\Images\Icons\Other_Devices_Normal.png", UriKind.RelativeOrAbsolute));
             }
         }
 

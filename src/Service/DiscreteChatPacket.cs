@@ -63,7 +63,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service
 					MemoryStream ms1 = new MemoryStream();
 					BinaryWriter bw = new BinaryWriter(ms1, System.Text.Encoding.Unicode);
 					bw.Write(CHAT_PACKET_HEADER);
-					bw.Write(Convert.ToInt64(ms.Length));
+					bw.Write(ms.Length);
 					bw.Write(ms.ToArray());
 
 					// finally send it

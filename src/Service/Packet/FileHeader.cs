@@ -300,7 +300,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
       }
 
       // Expected directory path length
-      int relativeDirPathLengthInChars = (int) ( ch.SizeOfNextPacket / 2 );
+      int relativeDirPathLengthInChars = ch.SizeOfNextPacket / 2;
       // The header size is a byte count written as two bytes per character by ToBytes, so it is
       // halved to get the character count. It must not run past the bytes actually received.
       if( relativeDirPathLengthInChars < 0 || relativeDirPathLengthInChars > packet.Length / 2 )

@@ -68,7 +68,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Service.Packet
         /// <returns>Packet contents</returns>
         public override string ToString()
         {
-            return string.Format("ReceiverReadyForTransferCommand");
+            return "ReceiverReadyForTransferCommand";
         }
     }
 }
