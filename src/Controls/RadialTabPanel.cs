@@ -119,7 +119,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
             RadialTabPanel panel = source as RadialTabPanel;
 
             if (null != panel)
-                panel.OnOnItemWidthChangedChangedInternal((double)args.OldValue,
+                panel.OnItemWidthChangedInternal((double)args.OldValue,
                     (double)args.NewValue);
         }
         #endregion 
@@ -130,7 +130,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
         /// <summary>
         /// Arrange is invalidated before the subclass hook runs.
         /// </summary>
-        private void OnOnItemWidthChangedChangedInternal(double oldValue, double newValue)
+        private void OnItemWidthChangedInternal(double oldValue, double newValue)
         {
             InvalidateArrange();
 
