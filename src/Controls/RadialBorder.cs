@@ -250,8 +250,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
         {
             if (this.pen == null)
             {
-                Pen tempPen = new Pen(this.Stroke, this.StrokeThickness);
-                this.pen = tempPen;
+                this.pen = new Pen(this.Stroke, this.StrokeThickness);
             }
             return this.pen;
         }
@@ -261,7 +260,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
         /// </summary>
         protected override Size ArrangeOverride(Size arrangeBounds)
         {
-            UIElement child = (UIElement)this.Child;
+            UIElement child = this.Child;
             if (child != null)
             {
                 // The child gets the full arrange rectangle, whatever the ring's shape.
