@@ -224,9 +224,9 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
 
             // The height is |sin(AngleWidth)| × InnerRadius and the width is RadiusWidth. With 90,
             // 72 and 72 the size is 72 × 72. Abs keeps the height non-negative past 180 degrees.
-            double itemRadius = Math.Sin((AngleWidth * Math.PI / 180)) * InnerRadius;
+            double height = Math.Sin((AngleWidth * Math.PI / 180)) * InnerRadius;
 
-            return new Size(RadiusWidth, Math.Abs(itemRadius));
+            return new Size(RadiusWidth, Math.Abs(height));
         }
 
         private static void OnPenChanged(DependencyObject obj,
