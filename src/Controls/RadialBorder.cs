@@ -224,9 +224,9 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
 
             // The height is |sin(AngleWidth)| × InnerRadius and the width is RadiusWidth. With 90,
             // 72 and 72 the size is 72 × 72. Abs keeps the height non-negative past 180 degrees.
-            double itemRadius = Math.Sin((AngleWidth * Math.PI / 180)) * InnerRadius;
+            double height = Math.Sin((AngleWidth * Math.PI / 180)) * InnerRadius;
 
-            return new Size(RadiusWidth, Math.Abs(itemRadius));
+            return new Size(RadiusWidth, Math.Abs(height));
         }
 
         private static void OnPenChanged(DependencyObject obj,
@@ -250,8 +250,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
         {
             if (this.pen == null)
             {
-                Pen tempPen = new Pen(this.Stroke, this.StrokeThickness);
-                this.pen = tempPen;
+                this.pen = new Pen(this.Stroke, this.StrokeThickness);
             }
             return this.pen;
         }
@@ -261,7 +260,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.Controls
         /// </summary>
         protected override Size ArrangeOverride(Size arrangeBounds)
         {
-            UIElement child = (UIElement)this.Child;
+            UIElement child = this.Child;
             if (child != null)
             {
                 // The child gets the full arrange rectangle, whatever the ring's shape.
