@@ -37,10 +37,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.ViewModel
 		/// </summary>
 		public bool Equals(FolderMap obj)
 		{
-			bool eq = L == obj.L;
-			bool ez = R == obj.R;
-			if (eq == true) return ez;
-			else return false;
+			return L == obj.L && R == obj.R;
 		}
 	}
 }
