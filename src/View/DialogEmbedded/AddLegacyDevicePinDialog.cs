@@ -122,7 +122,6 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
 
         void buttonPinFormNext_Click(object sender, RoutedEventArgs e)
         {
-            System.Windows.Controls.TextBox textboxPINtoUse = _content.textboxPIN;
             string pin = _content.textboxPIN.Text;
             // The PIN is validated before anything else; only a valid PIN hides the form and
             // starts the connection attempt.
@@ -131,7 +130,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
             {
                 _content.gridPinForm.Visibility = Visibility.Hidden;
                 _content.gridPinAuthenticating.Visibility = Visibility.Visible;
-                App.ServiceController.ConnectLegacyDeviceViaPIN(textboxPINtoUse.Text);
+                App.ServiceController.ConnectLegacyDeviceViaPIN(pin);
             }
             else
             {
@@ -180,7 +179,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.DialogEmbedded
             TextBox textbox = sender as TextBox;
             // The null check guards against TextChanged firing before the Next button exists.
             if (_content.buttonPinFormNext != null)
-                _content.buttonPinFormNext.IsEnabled = textbox.Text.Length > 0 ? true : false;
+                _content.buttonPinFormNext.IsEnabled = textbox.Text.Length > 0;
         }
 
         /// <summary>

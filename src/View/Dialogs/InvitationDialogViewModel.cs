@@ -48,7 +48,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
 		{
 			get
 			{
-				if (TheNode != null && showConnectToDiffGroupWarning == true)
+				if (TheNode != null && showConnectToDiffGroupWarning)
 					return Visibility.Visible;
 				else
 					return Visibility.Collapsed;

@@ -13,8 +13,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
 
             // Reads the stored folder once at construction; later changes in App.DB are not picked
             // up by this instance.
-            var folder = App.DB.DownloadFolder;
-            DownloadFolder = folder;
+            DownloadFolder = App.DB.DownloadFolder;
 
         }
 

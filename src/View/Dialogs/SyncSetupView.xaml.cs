@@ -93,10 +93,9 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
             SyncBriefcaseManagementViewModel vm = new SyncBriefcaseManagementViewModel(briefcase);
 
             BriefcaseManagementView view = new BriefcaseManagementView() { DataContext = vm, Owner = this };
-            bool? f = view.ShowDialog();
             // The briefcase is listed only when the dialog returns true. Closing it any other way
             // drops the new briefcase from this list.
-            if (f.HasValue && f.GetValueOrDefault())
+            if (view.ShowDialog() == true)
             {
                 ViewModel.BriefcaseListItems.Add(new BriefcaseListItem(ViewModel, briefcase, false));
             }
