@@ -79,10 +79,6 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
             Width = App.HomeView.Width;
             Height = App.HomeView.Height;
 
-            // offsetX and offsetY are computed but never used; Left and Top take the main window's
-            // corner without them.
-            double offsetX = (App.HomeView.RatioWidth - 1) * App.MainWindow.Width / 2;
-            double offsetY = (App.HomeView.RatioHeight - 1) * App.MainWindow.Height / 2;
             Left = App.MainWindow.Left;
             Top = App.MainWindow.Top;
 
@@ -201,8 +197,6 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
             Width = App.HomeView.Width;
             Height = App.HomeView.Height;
 
-            double offsetX = (App.HomeView.RatioWidth - 1) * App.MainWindow.Width / 2;
-            double offsetY = (App.HomeView.RatioHeight - 1) * App.MainWindow.Height / 2;
             Left = App.MainWindow.Left;
             Top = App.MainWindow.Top;
 
