@@ -159,8 +159,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
                 global::System.Windows.Controls.Control ctrla = new global::System.Windows.Controls.Control();
                 vb.Child = ctrla;
 
-                Brush selectedTabBackground = FindResource("BackgroundFillBrush") as Brush;
-                ctrla.Background = selectedTabBackground;
+                Brush unselectedTabBackground = FindResource("BackgroundFillBrush") as Brush;
+                ctrla.Background = unselectedTabBackground;
 
                 return vb;
             }

@@ -105,9 +105,9 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View.Dialogs
         {
             var view = new SyncOptionsView();
             // The options dialog works on the device's sync job, not on this view model.
-            var legacyVm = new SyncOptionsViewModel(ViewModel.DeviceViewModel.SyncJob);
+            var optionsViewModel = new SyncOptionsViewModel(ViewModel.DeviceViewModel.SyncJob);
 
-            view.DataContext = legacyVm;
+            view.DataContext = optionsViewModel;
             view.ShowDialog();
         }
 
