@@ -63,8 +63,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
             if (!DwmIsCompositionEnabled()) return;
 
             //Get handle to the window
-            var windowInAppPowerPoint = new WindowInteropHelper(window);
-            var handle = windowInAppPowerPoint.Handle;
+            var interopHelper = new WindowInteropHelper(window);
+            var handle = interopHelper.Handle;
             // The handle is zero until the window's native source exists. In that case the method
             // returns without touching the window.
             if (handle == IntPtr.Zero) return;
@@ -79,13 +79,13 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
             // previous call before creating a new one.
             if (_lastRegion != IntPtr.Zero) DeleteObject(_lastRegion);
 
-            var positionInAppPowerPoint = element.TranslatePoint(new Point(0, 0), window);
-            var rectInAppPowerPoint = new Rect(positionInAppPowerPoint, element.RenderSize);
+            var positionInWindow = element.TranslatePoint(new Point(0, 0), window);
+            var rectInWindow = new Rect(positionInWindow, element.RenderSize);
 
             // The casts truncate. An element at (10.6, 20.4) sized 100x50 gives the ellipse bounds
             // 10, 20, 110, 70 in window coordinates.
-            var region = CreateEllipticRgn((int)rectInAppPowerPoint.Left, (int)rectInAppPowerPoint.Top,
-               (int)rectInAppPowerPoint.Right, (int)rectInAppPowerPoint.Bottom);
+            var region = CreateEllipticRgn((int)rectInWindow.Left, (int)rectInWindow.Top,
+               (int)rectInWindow.Right, (int)rectInWindow.Bottom);
 
             _lastRegion = region;
 
@@ -109,8 +109,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
         {
             // Only the Enable flag is set, so the region and transition fields are ignored.
             var bb = new DWM_BLURBEHIND {fEnable = false, dwFlags = DWM_BB.Enable};
-            var windowInAppPowerPoint = new WindowInteropHelper(window);
-            IntPtr handle = windowInAppPowerPoint.Handle;
+            var interopHelper = new WindowInteropHelper(window);
+            IntPtr handle = interopHelper.Handle;
             DwmEnableBlurBehindWindow(handle, ref bb);
         }
     }
