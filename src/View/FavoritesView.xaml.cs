@@ -184,8 +184,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
                 {
                     //----The user is dragging to the Right in order to bring the last node----
 
-                    Point bla = e.GetPosition(ZCFavoriteNodes);
-                    if (bla.X - mStartDraggingX > 15) //Have the user drag 15 pixels first
+                    Point position = e.GetPosition(ZCFavoriteNodes);
+                    if (position.X - mStartDraggingX > 15) //Have the user drag 15 pixels first
                     {
                         //----Reset the mouse pointer's X coord for the next mouse move----
                         mStartDraggingX = e.GetPosition(ZCFavoriteNodes).X;
