@@ -61,7 +61,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
             HomeView home = App.MainWindow as HomeView;
             if (home != null)
             {
-                home.DeviceTabs.tabControl.SelectedIndex = 0; //index 0 is the Nearby Devices tab
+                home.DeviceTabs.tabControl.SelectedIndex = (int)App.TabName.Nearby; //index 0 is the Nearby Devices tab
             }
         }
 
