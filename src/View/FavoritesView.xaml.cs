@@ -61,7 +61,7 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
             HomeView home = App.MainWindow as HomeView;
             if (home != null)
             {
-                home.DeviceTabs.tabControl.SelectedIndex = 0; //index 0 is the Nearby Devices tab
+                home.DeviceTabs.tabControl.SelectedIndex = (int)App.TabName.Nearby; //index 0 is the Nearby Devices tab
             }
         }
 
@@ -184,8 +184,8 @@ namespace Intel.Wireless.ComputeContinuum.Dashboard.View
                 {
                     //----The user is dragging to the Right in order to bring the last node----
 
-                    Point bla = e.GetPosition(ZCFavoriteNodes);
-                    if (bla.X - mStartDraggingX > 15) //Have the user drag 15 pixels first
+                    Point position = e.GetPosition(ZCFavoriteNodes);
+                    if (position.X - mStartDraggingX > 15) //Have the user drag 15 pixels first
                     {
                         //----Reset the mouse pointer's X coord for the next mouse move----
                         mStartDraggingX = e.GetPosition(ZCFavoriteNodes).X;
